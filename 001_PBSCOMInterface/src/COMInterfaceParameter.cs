@@ -1,0 +1,74 @@
+namespace PBS_COMInterface
+{
+    /// <summary>
+    /// COMインターフェース実行種別を表す列挙体
+    /// </summary>
+    /// <remarks>
+    /// 各列挙定数を必要とする
+    /// </remarks>
+    public enum COMInterfaceExecuteType
+    {
+        /// <summary>
+        /// 残高照会
+        /// </summary>
+        BalanceInquiry = 0,
+        /// <summary>
+        /// 入出金明細照会
+        /// </summary>
+        IOInquiry = 1,
+        /// <summary>
+        /// 他行振込
+        /// </summary>
+        Transfer = 2,
+        /// <summary>
+        /// 入金通知
+        /// </summary>
+        NoticeDeposit = 3,
+        /// <summary>
+        /// 支払通知
+        /// </summary>
+        NoticePaid = 4,
+        /// <summary>
+        /// 振込依頼取消
+        /// </summary>
+        CancelTransfer = 5,
+        /// <summary>
+        /// 入金通知取消
+        /// </summary>
+        CancelNoticeDeposit = 6,
+        /// <summary>
+        /// 支払通知取消
+        /// </summary>
+        CancelNoticePaid = 7,
+    }
+
+    /// <summary>
+    /// 残高情報取得種別
+    /// </summary>
+    public enum COMInterfaceBalanceInquiry
+    {
+        /// <summary>取得しない</summary>
+        None = 0,
+        /// <summary>当日の残高取得</summary>
+        Thedate,
+        /// <summary>前日の残高取得</summary>
+        Predate,
+        /// <summary>前月の残高取得</summary>
+        Premonth,
+    }
+
+    /// <summary>
+    /// COMインターフェース 実行結果を表す列挙体
+    /// </summary>
+    public enum COMInterfaceResult
+    {
+        /// <summary>
+        /// 成功
+        /// </summary>
+        Success = 0,
+        /// <summary>
+        /// 処理中止
+        /// </summary>
+        Aborted = 1,
+    }
+}

@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using System.Windows;
+using PBS_ApplicationIF;
+
+namespace PBS_NoticeDeposit
+{
+    /// <summary>
+    /// Entry point for the trade result group screen; Start blocks until the form is closed.
+    /// </summary>
+    public class PBSTradeResultNoticeDeposit : IPBSApplication
+    {
+        /// <summary>
+        /// 開始メソッド
+        /// </summary>
+        /// <param name="owner">親フォーム</param>
+        public void Start(Form owner)
+        {
+            //「通知入金取引結果グループフォーム」を表示します。
+            using (TradeResultNoticeDepositGroupForm form = new TradeResultNoticeDepositGroupForm())
+            {
+                // The form is disposed when the modal dialog returns.
+                form.ShowDialog(owner, true);
+            }
+        }
+    }
+}
