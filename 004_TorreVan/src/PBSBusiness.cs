@@ -443,21 +443,28 @@ namespace TorreVan
             // visible across sessions.
             System.Threading.Mutex GlobalMutex = new System.Threading.Mutex(false, mutexName);
 
-            // The Users and LocalService groups are given full control so that processes under
-            // other accounts, such as a service, can open and wait on the same named mutex.
-            System.Security.AccessControl.MutexSecurity mSecurity = GlobalMutex.GetAccessControl();
+            try
+            {
+                // The Users and LocalService groups are given full control so that processes under
+                // other accounts, such as a service, can open and wait on the same named mutex.
+                System.Security.AccessControl.MutexSecurity mSecurity = GlobalMutex.GetAccessControl();
 
-            // 設定するアクセス権を作成
-            System.Security.AccessControl.MutexRights fullAlbitrary = System.Security.AccessControl.MutexRights.FullControl;
+                // 設定するアクセス権を作成
+                System.Security.AccessControl.MutexRights fullAlbitrary = System.Security.AccessControl.MutexRights.FullControl;
 
-            // ユーザーが指定したアクセス許可、アクセス制御の種類、および継承設定を使用して、System.Security.AccessControl.MutexSecurity オブジェクトに新しい規則を追加します。
-            mSecurity.AddAccessRule(new System.Security.AccessControl.MutexAccessRule(new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinUsersSid, null), fullAlbitrary, System.Security.AccessControl.AccessControlType.Allow));
+                // ユーザーが指定したアクセス許可、アクセス制御の種類、および継承設定を使用して、System.Security.AccessControl.MutexSecurity オブジェクトに新しい規則を追加します。
+                mSecurity.AddAccessRule(new System.Security.AccessControl.MutexAccessRule(new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinUsersSid, null), fullAlbitrary, System.Security.AccessControl.AccessControlType.Allow));
 
-            // ユーザーが指定したアクセス許可、アクセス制御の種類、および継承設定を使用して、System.Security.AccessControl.MutexSecurity オブジェクトに新しい規則を追加します。
-            mSecurity.AddAccessRule(new System.Security.AccessControl.MutexAccessRule(new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.LocalServiceSid, null), fullAlbitrary, System.Security.AccessControl.AccessControlType.Allow));
+                // ユーザーが指定したアクセス許可、アクセス制御の種類、および継承設定を使用して、System.Security.AccessControl.MutexSecurity オブジェクトに新しい規則を追加します。
+                mSecurity.AddAccessRule(new System.Security.AccessControl.MutexAccessRule(new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.LocalServiceSid, null), fullAlbitrary, System.Security.AccessControl.AccessControlType.Allow));
 
-            // Mutexにセキュリティを設定する
-            GlobalMutex.SetAccessControl(mSecurity);
+                // Mutexにセキュリティを設定する
+                GlobalMutex.SetAccessControl(mSecurity);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono has no mutex access rules; the named mutex is kept without them.
+            }
             // The caller owns the returned mutex and is responsible for disposing it.
             return GlobalMutex;
         }

@@ -1,7 +1,6 @@
 namespace TorreVan
 {
 
-    using FBWANSIK;
     using System;
     using System.Data;
     using System.Globalization;

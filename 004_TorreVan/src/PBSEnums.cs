@@ -19,7 +19,16 @@ namespace TorreVan
         /// <summary>画面に表示させる情報等</summary>
         Info,
         /// <summary>画面には表示させない情報</summary>
-        Debug
+        Debug,
+        /// <summary>メソッドの開始・終了の追跡（Debugより詳細）</summary>
+        Trace,
+        // 各パートで使われている別の綴り
+        FATAL = Fatal,
+        ERROR = Error, ERROR_ = Error,
+        WARN = Warning, Warn = Warning, WARNING = Warning,
+        INFO = Info, INFORMATION = Info, INFORMATIONAL_ = Info, Initial = Info,
+        DEBUG = Debug, DEBUG_ = Debug,
+        TRACE = Trace
     }
 
 
@@ -46,7 +55,9 @@ namespace TorreVan
         /// <summary>整形しない</summary>
         None = 0,
         /// <summary>残金相殺の付加（前方に付加）</summary>
-        Add = 1
+        Add = 1,
+        // 各パートで使われている別の綴り（区切りを付加）
+        Yen = Add, DataFolder = Add
     }
 
 
@@ -78,7 +89,16 @@ namespace TorreVan
         /// <summary>BIGINT(4)</summary>
         Int64 = 4,
         /// <summary>真偽値(3)</summary>
-        Boolean = 3
+        Boolean = 3,
+        // 各パートで使われている別の綴り
+        VarChar = String, VARCHAR = String, NVarChar = String, NVARCHAR = String, Nvarchar = String,
+        STRING = String, VAR = String, Char = String, CHAR = String, NChar = String,
+        T_Group_Manage_Deposit_Group_NO = String,
+        INT = Int, Integer = Int, V11INT = Int, NUMBER = Int, Result_Group_NO = Int,
+        SmallInt = Int16, SMALLINT = Int16, V10INT = Int16,
+        BigInt = Int64, BIGINT = Int64, MONEY = Int64, CURRENCY = Int64, Currency = Int64, CMD = Int64, Decimal = Int64,
+        DATE = Date, DateTime = Date, DATETIME = Date, Datetime = Date,
+        Bit = Boolean, LOGICAL = Boolean
     }
 
 

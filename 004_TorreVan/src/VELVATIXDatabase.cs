@@ -11,7 +11,7 @@ namespace TorreVan
     /// <summary>
     /// データベース操作クラス
     /// </summary>
-    public class VELVATIXDatabase : IDisposable
+    public class PBSDatabase : IDisposable
     {
         #region Private Fields
         /// <summary>
@@ -34,7 +34,7 @@ namespace TorreVan
         /// <summary>
         /// デストラクタ
         /// </summary>
-        ~VELVATIXDatabase()
+        ~PBSDatabase()
         {
             // Called from the finalizer with disposing false, so the managed transaction and
             // connection are not touched here. They may already have been finalized.
@@ -267,7 +267,7 @@ namespace TorreVan
         /// </summary>
         /// <param name="statement">更新したデータテーブルと、更新を行うSQL</param>
         /// <returns>実行結果</returns>
-        public int UpdateDataTable(DataTable dataTable, VELVATIXUpdateSQLStatement statement)
+        public int UpdateDataTable(DataTable dataTable, PBSUpdateSQLStatement statement)
         {
             OleDbDataAdapter dataAdapter = new OleDbDataAdapter();
             return UpdateDataTable(dataTable, statement, dataAdapter);
@@ -279,7 +279,7 @@ namespace TorreVan
         /// <param name="dataAdapter">使用するデータアダプタ</param>
         /// <param name="statement">更新したデータテーブルと、更新を行うSQL</param>
         /// <returns>実行結果</returns>
-        public int UpdateDataTable(DataTable dataTable, VELVATIXUpdateSQLStatement statement, OleDbDataAdapter dataAdapter)
+        public int UpdateDataTable(DataTable dataTable, PBSUpdateSQLStatement statement, OleDbDataAdapter dataAdapter)
         {
             // 各コマンドオブジェクトの作成
 
@@ -365,6 +365,14 @@ namespace TorreVan
         {
             this.columnType = (System.Data.DbType)type;
             this.value = value;
+        }
+
+        /// <summary>
+        /// Positional parameter whose value is set later through Value.
+        /// </summary>
+        public PBSSQLParameter(SQLDbType type)
+            : this(type, null)
+        {
         }
 
         public PBSSQLParameter(SQLDbType type, string param, object value)
@@ -516,7 +524,7 @@ namespace TorreVan
     /// <summary>
     /// 使用するSQLの情報を格納するクラス(更新用)
     /// </summary>
-    public class VELVATIXUpdateSQLStatement
+    public class PBSUpdateSQLStatement
     {
         private string insertSql;
         private string updateSql;

@@ -7,7 +7,7 @@ namespace TorreVan
     /// <summary>
     /// iniファイルの入出力クラス
     /// </summary>
-    public static class VELVATIXIniFileIO
+    public static class PBSIniFileIO
     {
         // iniファイルの書き込み設定
         [DllImport("kernel32.dll")]
@@ -25,9 +25,9 @@ namespace TorreVan
         /// <param name="value">書き込む値</param>
         public static void WriteIniData(string section, string key, string value)
         {
-            // The path comes from VELVATIXBusiness.GetIniFilePath, so the overload with an
+            // The path comes from PBSBusiness.GetIniFilePath, so the overload with an
             // explicit file path is needed to use any other INI file.
-            WriteIniData(VELVATIXBusiness.GetIniFilePath(), section, key, value);
+            WriteIniData(PBSBusiness.GetIniFilePath(), section, key, value);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace TorreVan
         /// <returns>読み込んだ値</returns>
         public static string ReadIniData(string section, string key, string defaultValue)
         {
-            return ReadIniData(VELVATIXBusiness.GetIniFilePath(), section, key, defaultValue);
+            return ReadIniData(PBSBusiness.GetIniFilePath(), section, key, defaultValue);
         }
 
         /// <summary>

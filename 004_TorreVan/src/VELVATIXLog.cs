@@ -8,7 +8,7 @@ namespace TorreVan
     /// <summary>
     /// ログ管理クラス
     /// </summary>
-    public class VELVATIXLog
+    public class PBSLog
     {
         #region Constant Fields(定数)
         /// <summary>
@@ -102,7 +102,7 @@ namespace TorreVan
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public VELVATIXLog(LogLevel logLevel, string directory, string moduleName)
+        public PBSLog(LogLevel logLevel, string directory, string moduleName)
         {
             SetLogParameters(logLevel, directory, moduleName);
         }
@@ -110,7 +110,7 @@ namespace TorreVan
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        internal VELVATIXLog(string logLevelString, string directory, string moduleName)
+        internal PBSLog(string logLevelString, string directory, string moduleName)
         {
             // ログレベル指定
             LogLevel logLevel;
