@@ -1,5 +1,5 @@
+using System;
 using System.IO;
-using Mono.Data.Sqlite;
 using TorreVan;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -22,21 +22,43 @@ namespace PBS.Tests
             return windowsPath.Replace('\\', '/');
         }
 
-        /// <summary>Data\Astotal.dat anew from Astotal.sql, and an empty syscon.ini.</summary>
+        /// <summary>The data folder anew, as PBSANSER's first start lays it (database from the schema, syscon.ini).</summary>
         internal static void FreshDatabase()
         {
-            Directory.CreateDirectory(DataFolder);
-            string database = DataFolder + "Astotal.dat";
-            File.Delete(database);
-            File.WriteAllText(DataFolder + "syscon.ini", "");
-            SqliteConnection.CreateFile(database);
-            using (SqliteConnection connection = new SqliteConnection("Data Source=" + database))
-            using (SqliteCommand command = connection.CreateCommand())
+            if (Directory.Exists(DataFolder))
             {
-                connection.Open();
-                command.CommandText = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(TestEnvironment).Assembly.Location), "Astotal.sql"));
-                command.ExecuteNonQuery();
+                Directory.Delete(DataFolder, true);
             }
+            PBSANSER.PBSSetup.Prepare();
+        }
+
+        /// <summary>
+        /// Registers an account of the stand-in host ("bank-branch-kind-number", line HU) with the
+        /// masters it needs, its PINs stored as the program stores them; gives back its Account_ID.
+        /// </summary>
+        internal static int RegisterAccount(string key, string inquiryPassword, string transferPassword, string comType = "0")
+        {
+            string[] part = key.Split('-');
+            if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM M_Bank WHERE Bank_CD = ?", part[0])) == 0)
+            {
+                Scalar("INSERT INTO M_Bank (Bank_CD, Bank_Name, Bank_Name_Kana, Connection_DIV, Access_NO) VALUES (?, ?, ?, '1', '01')", part[0], "銀行" + part[0], "ｷﾞﾝｺｳ");
+            }
+            if (Convert.ToInt32(Scalar("SELECT COUNT(*) FROM M_Branch WHERE Bank_CD = ? AND Branch_NO = ?", part[0], part[1])) == 0)
+            {
+                Scalar("INSERT INTO M_Branch (Bank_CD, Branch_NO, Branch_Name, Branch_Name_Kana) VALUES (?, ?, ?, ?)", part[0], part[1], "支店" + part[1], "ｼﾃﾝ");
+            }
+            Scalar("INSERT INTO M_Account (Account_CD, Account_DIV, Bank_CD, Branch_NO, Yokin_Kind_CD, Original_Yokin_Kind_CD, Yokin_Kind, Yokin_Kind_Account_NO, Account_NO, Method_DIV, Each_Transfer_Flag, COM_Type, Subscriber_NO, Account_Name,"
+                + " Inquiry_Password_DIV, Inquiry_Password, Transfer_Password_DIV, Transfer_Password, Cancel_Password_DIV, Cancel_Password, Approval_Password_DIV, Approval_Password)"
+                + " VALUES (?, '0', ?, ?, ?, ?, ?, ?, ?, '0', '0', ?, '', ?, '1', ?, '1', ?, '0', NULL, '0', NULL)",
+                key, part[0], part[1], part[2], part[2], part[2] == "5" ? "通知" : "普通", part[2] + part[3], part[3], comType, "ｺｳｻﾞ" + part[3],
+                PBSBusiness.EncryptTextPBS(inquiryPassword), PBSBusiness.EncryptTextPBS(transferPassword));
+            return Convert.ToInt32(Scalar("SELECT Account_ID FROM M_Account WHERE Account_CD = ?", key));
+        }
+
+        /// <summary>The stand-in host starts again from its seed accounts.</summary>
+        internal static void FreshHost()
+        {
+            File.Delete("/OBVATRO_PBS/FB/HOST/Host.dat");
         }
 
         /// <summary>Runs one statement through the program's own database class.</summary>
@@ -49,7 +71,7 @@ namespace PBS.Tests
                 statement.Sql = sql;
                 foreach (object value in values)
                 {
-                    SQLDbType type = value is int ? SQLDbType.Int : value is System.DateTime ? SQLDbType.Date : SQLDbType.String;
+                    SQLDbType type = value is int ? SQLDbType.Int : value is long ? SQLDbType.Int64 : value is bool ? SQLDbType.Boolean : value is DateTime ? SQLDbType.Date : SQLDbType.String;
                     statement.SqlParameterList.Add(new PBSSQLParameter(type, value));
                 }
                 return sql.StartsWith("SELECT") ? database.ExecuteScalar(statement) : database.ExecuteSql(statement);

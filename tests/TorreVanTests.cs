@@ -125,6 +125,7 @@ namespace PBS.Tests
         public void LineSettingsComeFromSysconOnlyForLinesInUse()
         {
             PBSIniFileIO.WriteIniData("HU", "Use", "1");
+            PBSIniFileIO.WriteIniData("SPC", "Use", "0");
             PBSIniFileIO.WriteIniData("HU", "ComPort", "3");
             PBSIniFileIO.WriteIniData("HU", "Pbx", "1");
             PBSIniFileIO.WriteIniData("ENV", "LogLevel", "Debug");

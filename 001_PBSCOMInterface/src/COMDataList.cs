@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using TorreVan;
 // 2012/05/15 COMインターフェース 引数追加(COM接続先識別) Add STR
-using PBS_COMInterface.COMIF.BizLogic;
 // 2012/05/15 COMインターフェース 引数追加(COM接続先識別) Add END
 namespace PBS_COMInterface
 {

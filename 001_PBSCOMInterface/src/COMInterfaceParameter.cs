@@ -40,6 +40,10 @@ namespace PBS_COMInterface
         /// 支払通知取消
         /// </summary>
         CancelNoticePaid = 7,
+        // 各パートで使われている別の綴り
+        NOTICEPAID = NoticePaid,
+        /// <summary>振込画面からの通信（残高照会・振込とも振込の一覧で扱う）</summary>
+        Normal = Transfer,
     }
 
     /// <summary>
@@ -55,6 +59,20 @@ namespace PBS_COMInterface
         Predate,
         /// <summary>前月の残高取得</summary>
         Premonth,
+        // 各パートで使われている別の綴り：取得しない（依頼の実行）
+        No = None, Unspecified = None, NextOrValidDate = None,
+        // 当日・前日の残高取得（入金・支払画面の残高照会は当日）
+        TheDate = Thedate, Target = Thedate, NoticePaidCOMSetting = Thedate,
+        PreDate = Predate,
+    }
+
+    /// <summary>
+    /// 残高情報取得種別の定数
+    /// </summary>
+    public static class PreInterface
+    {
+        /// <summary>残高を取得しない（依頼の実行）</summary>
+        public const COMInterfaceBalanceInquiry IS_BALANCEINQUIRY_NO = COMInterfaceBalanceInquiry.None;
     }
 
     /// <summary>

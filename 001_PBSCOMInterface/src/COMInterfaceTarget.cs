@@ -68,6 +68,15 @@ namespace PBS_COMInterface
         }
 
         /// <summary>
+        /// 残高取引区分の定数
+        /// </summary>
+        public static class IsBalanceInquiryType
+        {
+            /// <summary>残高照会（当日）</summary>
+            public const COMInterfaceBalanceInquiry IsBalanceInquiry = COMInterfaceBalanceInquiry.Thedate;
+        }
+
+        /// <summary>
         /// ﾃﾞﾌｫﾙﾄｺﾝｽﾄﾗｸﾀ
         /// </summary>
         [Obsolete]

@@ -214,7 +214,7 @@ namespace PBS_DBMove
 
                 oldTotalDb.FillDataTable(checkTable, sqlDB);
             }
-            catch (System.Data.OleDb.OleDbException ex)
+            catch (System.Data.Common.DbException ex)
             {
                 // Only missing-table and missing-field errors count as "not present". Any other
                 // database error propagates to the caller.

@@ -71,14 +71,16 @@ namespace PBS_DBMove
 
         /// <summary>
         /// Null-safe and idempotent. Each connection is closed, disposed and nulled, so calling
-        /// this twice, or after a failed OpenDBs, does nothing more.
+        /// this twice, or after a failed OpenDBs, does nothing more. The new database is disposed
+        /// before it is closed, so a transaction left open by a failed step is rolled back while
+        /// its connection is still open.
         /// </summary>
         internal void CloseDBs()
         {
             if (this.tmpNewDb != null)
             {
-                this.tmpNewDb.DBClose();
                 this.tmpNewDb.Dispose();
+                this.tmpNewDb.DBClose();
                 this.tmpNewDb = null;
             }
             if (this.tmpOldTotalDb != null)
