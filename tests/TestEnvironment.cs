@@ -12,22 +12,21 @@ namespace PBS.Tests
     /// </summary>
     internal static class TestEnvironment
     {
-        internal static string DataFolder
-        {
-            get { return ToLocal(PBSBusiness.GetFolderPathData(DivideMark.Add)); }
-        }
-
         internal static string ToLocal(string windowsPath)
         {
             return windowsPath.Replace('\\', '/');
         }
 
-        /// <summary>The data folder anew, as PBSANSER's first start lays it (database from the schema, syscon.ini).</summary>
+        /// <summary>
+        /// The program's folder anew, as PBSANSER's first start lays it (database from the schema,
+        /// syscon.ini, the grid layouts as they ship).
+        /// </summary>
         internal static void FreshDatabase()
         {
-            if (Directory.Exists(DataFolder))
+            string programFolder = ToLocal(PBSBusiness.GetFolderPathCommonBase(DivideMark.None));
+            if (Directory.Exists(programFolder))
             {
-                Directory.Delete(DataFolder, true);
+                Directory.Delete(programFolder, true);
             }
             PBSANSER.PBSSetup.Prepare();
         }

@@ -26,7 +26,8 @@ namespace PBS_EachCOM
             /// (true). Adding members here has no effect until the COMTypeOption setter maps them.
             /// </summary>
             HU,     // 0
-            SPC     // 1
+            SPC,    // 1
+            BNK = HU, EACH = HU, ETC = HU    // HU の別名（振込振替・都度指定・通知支払の各画面での呼び名）
         }
 
 

@@ -210,12 +210,11 @@ namespace PBS_NoticeDeposit
             createSQLStatement.Sql = createSQLStatementQuery.ToString();
 
             // Parameters are positional, so this order must match the placeholders: the
-            // Inquiry_DIV inside the join comes after Group_NO in the text, yet Group_NO is added
-            // first.
-            createSQLStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.groupNO));
-                // グループ番号
+            // Inquiry_DIV inside the join comes before Group_NO in the text.
             createSQLStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, COMBOBOX_DEPOSIT));
                 // 通知入金
+            createSQLStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.groupNO));
+                // グループ番号
 
             this.sqlStatement = createSQLStatement;
 
@@ -1027,10 +1026,10 @@ namespace PBS_NoticeDeposit
             createQuery.Append("HAVING(((T_Group_RK_Manage_Deposit.Result_Group_NO)= ?))");
             createSQLStatement.Sql = createQuery.ToString();
             createSQLStatement.SqlParameterList.Clear();
-            createSQLStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Integer, resultGroupNO));
-            // The Inquiry_DIV placeholder appears before the HAVING one in the text, so these are
-            // added in the opposite order of the SQL.
+            // The Inquiry_DIV placeholder appears before the HAVING one in the text, so it is added
+            // first.
             createSQLStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, COMBOBOX_DEPOSIT));
+            createSQLStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Integer, resultGroupNO));
             databaseObject.ExecuteSql(createSQLStatement);
 
             // 管理テーブルの件数が999件を超えた場合に、999件までに満たす為、古い管理情報を削除

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.IO;
 using PBS_UIControl;
-using PBS_UIApplication.PBSSelect02Form;
 using System.Text.RegularExpressions;
 using PBS_Report;
 

@@ -142,6 +142,9 @@ namespace PBS_NoticeDeposit
             // 「印刷」ボタン
             headerItemList.Add("BUTTON_NAME_PRINT");
 
+            // 「予約取消」ボタン
+            headerItemList.Add("BUTTON_NAME_RESERVE_CANCEL");
+
             // セパレータ
             headerItemList.Add("SEPARATER");
 
@@ -202,6 +205,69 @@ namespace PBS_NoticeDeposit
             // Passes the button name to ChangeNormalDetail.
             ChangeNormalDetail("BUTTON_NAME_NORMAL");
         }
+
+        /// <summary>
+        /// 「予約取消」ボタンの処理：選択した行の通知入金を通信で取り消す
+        /// </summary>
+        private void ReserveCancelButtonClick()
+        {
+            if (this.detailDataGridView.CurrentRow == null)
+            {
+                return;
+            }
+            System.Windows.Forms.DataGridViewRow row = this.detailDataGridView.CurrentRow;
+            int detailNO = System.Convert.ToInt32(row.Cells["Detail_NO"].Value);
+            int detailBranchNO = System.Convert.ToInt32(row.Cells["Detail_Branch_NO"].Value);
+            string acceptNO = row.Cells["Accept_NO"].Value.ToString();
+
+            // 受付済(50)・予約済(60)の入金だけが取り消せる
+            TorreVan.PBSSQLStatement statusSql = new TorreVan.PBSSQLStatement();
+            statusSql.Sql = "SELECT Status_CD FROM T_Group_RK_Detail_Deposit WHERE Result_Group_NO = ? AND Detail_NO = ? AND Detail_Branch_NO = ?";
+            statusSql.SqlParameterList.Add(new TorreVan.PBSSQLParameter(TorreVan.SQLDbType.Int, this.resultGroupNO));
+            statusSql.SqlParameterList.Add(new TorreVan.PBSSQLParameter(TorreVan.SQLDbType.Int, detailNO));
+            statusSql.SqlParameterList.Add(new TorreVan.PBSSQLParameter(TorreVan.SQLDbType.Int, detailBranchNO));
+            string statusCD;
+            using (TorreVan.PBSDatabase db = new TorreVan.PBSDatabase())
+            {
+                db.DBOpen(TorreVan.PBSBusiness.GetConnectionString());
+                statusCD = System.Convert.ToString(db.ExecuteScalar(statusSql));
+            }
+            if (statusCD != NoticeDepositBusiness.Status_CD50 && statusCD != NoticeDepositBusiness.Status_CD60)
+            {
+                NoticeDepositLog.WriteLog(TorreVan.LogLevel.Warning, "ReserveCancelButtonClick:W0063:\n取消できない取引です。");
+                PBS_Message.PBSMessageBox.ShowWarning("W0063:\n取消できない取引です。");
+                return;
+            }
+            if (PBS_Message.PBSMessageBox.ShowQuestionYesNo(string.Format("Q0015:\n受付番号'{0}'の通知入金を取り消してよろしいですか？", acceptNO)) == System.Windows.Forms.DialogResult.No)
+            {
+                return;
+            }
+
+            // 取消の対象は、結果グループのうち通信対象にした行
+            using (TorreVan.PBSDatabase db = new TorreVan.PBSDatabase())
+            {
+                db.DBOpen(TorreVan.PBSBusiness.GetConnectionString());
+                TorreVan.PBSSQLStatement targetSql = new TorreVan.PBSSQLStatement();
+                targetSql.Sql = "UPDATE T_Group_RK_Detail_Deposit SET COM_Target = (Detail_NO = ? AND Detail_Branch_NO = ?) WHERE Result_Group_NO = ?";
+                targetSql.SqlParameterList.Add(new TorreVan.PBSSQLParameter(TorreVan.SQLDbType.Int, detailNO));
+                targetSql.SqlParameterList.Add(new TorreVan.PBSSQLParameter(TorreVan.SQLDbType.Int, detailBranchNO));
+                targetSql.SqlParameterList.Add(new TorreVan.PBSSQLParameter(TorreVan.SQLDbType.Int, this.resultGroupNO));
+                db.ExecuteSql(targetSql);
+            }
+            TorreVan.PBSBusiness.WriteDeleteOperateLog("通知預金の入金(取引結果)", string.Format("予約取消({0}:{1})", this.resultGroupNO, acceptNO));
+
+            List<PBS_COMInterface.COMInterfaceTargetAccount> targetAccount = new List<PBS_COMInterface.COMInterfaceTargetAccount>();
+            targetAccount.Add(new PBS_COMInterface.COMInterfaceTargetAccount(row.Cells["Out_Account_CD"].Value.ToString(), row.Cells["In_Account_CD"].Value.ToString(), detailNO, detailBranchNO));
+            using (PBS_COMInterface.COMInterface comInterface = new PBS_COMInterface.COMInterface())
+            {
+                comInterface.Start(PBS_COMInterface.COMInterfaceExecuteType.CancelNoticeDeposit, new PBS_COMInterface.COMInterfaceTarget(this.resultGroupNO, targetAccount), this);
+            }
+
+            // 取消の結果を表示
+            this.DisplayData();
+            this.NormalButtonClick();
+        }
+
         /// <summary>
         /// 取引結果ヘッダー用の日時を取得する
         /// </summary>
@@ -301,6 +367,10 @@ namespace PBS_NoticeDeposit
                         {
                             printForm.ShowDialog(this, false);
                         }
+                        break;
+
+                    case "BUTTON_NAME_RESERVE_CANCEL":
+                        this.ReserveCancelButtonClick();
                         break;
 
                     case "BUTTON_NAME_SEARCH":

@@ -69,6 +69,7 @@ namespace PBS_NoticePaid
             // resultListDataGridView
             // 
             this.resultListDataGridView.AllowSort = false;
+            this.resultListDataGridView.AllowUserToAddRows = false;
             this.resultListDataGridView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));

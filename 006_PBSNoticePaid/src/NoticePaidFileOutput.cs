@@ -628,9 +628,10 @@ namespace PBS_NoticePaid
                 + "AND Status_CD IN (?, ?, ?, ?)");
 
             // The sort text comes from the caller and is filtered down to letters, digits, '_',
-            // '.', ',' and space before it is appended to the SQL. A null or empty value gives a
-            // trailing "order by", which will fail.
-            selectCommandText.Append(" order by " + SanitizeSortInformation(sortInformation));
+            // '.', ',' and space before it is appended to the SQL. A null or empty value (an
+            // unsorted grid) adds no "order by".
+            if (!string.IsNullOrEmpty(sortInformation))
+                selectCommandText.Append(" order by " + SanitizeSortInformation(sortInformation));
 
             statement.Sql = selectCommandText.ToString();
             statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.INT, resultGroupNO));

@@ -8,6 +8,8 @@ using PBS_Report;
 using System.Diagnostics;
 using System.Text;
 using PBS_UIControl;
+using PBS_Message;
+using PBS_COMInterface;
 
 namespace PBS_NoticePaid
 {
@@ -150,6 +152,7 @@ namespace PBS_NoticePaid
             // Every name listed here must match a case in baseFormToolBar_ButtonClick to do
             // anything when clicked.
             itemList.Add("BUTTON_NAME_PRINT");
+            itemList.Add("BUTTON_NAME_RESERVE_CANCEL");
             itemList.Add("SEPARATER");
             itemList.Add("BUTTON_NAME_SEARCH");
             itemList.Add("BUTTON_NAME_NORMAL");
@@ -205,6 +208,68 @@ namespace PBS_NoticePaid
 
             // 共通クラスのメソッドを実行する
             base.ChangeNormalDetail("BUTTON_NAME_NORMAL");
+        }
+
+        /// <summary>
+        /// 予約取消ボタンクリック：選択した行の通知支払を通信で取り消す
+        /// </summary>
+        private void ReserveCancelButtonClick()
+        {
+            if (this.detailDataGridView.CurrentRow == null)
+            {
+                return;
+            }
+            DataGridViewRow row = this.detailDataGridView.CurrentRow;
+            int detailNO = Convert.ToInt32(row.Cells["Detail_NO"].Value);
+            int detailBranchNO = Convert.ToInt32(row.Cells["Detail_Branch_NO"].Value);
+            string acceptNO = row.Cells["Accept_NO"].Value.ToString();
+
+            // 受付済(50)・予約済(60、取消に失敗した取引も含む)の支払だけが取り消せる
+            PBSSQLStatement statusSql = new PBSSQLStatement();
+            statusSql.Sql = "SELECT Status_CD FROM T_Group_RK_Detail_Paid WHERE Result_Group_NO = ? AND Detail_NO = ? AND Detail_Branch_NO = ?";
+            statusSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, this.resultGroupNO));
+            statusSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, detailNO));
+            statusSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, detailBranchNO));
+            string statusCD;
+            using (PBSDatabase pdb = new PBSDatabase())
+            {
+                pdb.DBOpen(PBSBusiness.GetConnectionString());
+                statusCD = Convert.ToString(pdb.ExecuteScalar(statusSql));
+            }
+            if (statusCD != "50" && statusCD != "60")
+            {
+                NoticePaidLog.WriteLog(LogLevel.Warning, "ReserveCancelButtonClick:W0063:\n取消できない取引です。");
+                PBSMessageBox.ShowWarning("W0063:\n取消できない取引です。");
+                return;
+            }
+            if (PBSMessageBox.ShowQuestionYesNo(string.Format("Q0015:\n受付番号'{0}'の通知支払を取り消してよろしいですか？", acceptNO)) == DialogResult.No)
+            {
+                return;
+            }
+
+            // 取消の対象は、結果グループのうち通信対象にした行
+            using (PBSDatabase pdb = new PBSDatabase())
+            {
+                pdb.DBOpen(PBSBusiness.GetConnectionString());
+                PBSSQLStatement targetSql = new PBSSQLStatement();
+                targetSql.Sql = "UPDATE T_Group_RK_Detail_Paid SET COM_Target = (Detail_NO = ? AND Detail_Branch_NO = ?) WHERE Result_Group_NO = ?";
+                targetSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, detailNO));
+                targetSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, detailBranchNO));
+                targetSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, this.resultGroupNO));
+                pdb.ExecuteSql(targetSql);
+            }
+            PBSBusiness.WriteDeleteOperateLog("通知預金の支払(取引結果)", string.Format("予約取消({0}:{1})", this.resultGroupNO, acceptNO));
+
+            List<COMInterfaceTargetAccount> targetAccount = new List<COMInterfaceTargetAccount>();
+            targetAccount.Add(new COMInterfaceTargetAccount(row.Cells["Out_Account_CD"].Value.ToString(), row.Cells["In_Account_CD"].Value.ToString(), detailNO, detailBranchNO));
+            using (COMInterface comInterface = new COMInterface())
+            {
+                comInterface.Start(COMInterfaceExecuteType.CancelNoticePaid, new COMInterfaceTarget(this.resultGroupNO, targetAccount), this);
+            }
+
+            // 取消の結果を表示
+            this.DisplayData();
+            NormalButtonClick();
         }
 
         /// <summary>
@@ -322,6 +387,11 @@ namespace PBS_NoticePaid
                             // 帳票出力ダイアログを開始する
                             printForm.ShowDialog(this, false);
                         }
+                        break;
+
+                    // 予約取消ボタン
+                    case "BUTTON_NAME_RESERVE_CANCEL":
+                        this.ReserveCancelButtonClick();
                         break;
 
                     // 検索ボタン

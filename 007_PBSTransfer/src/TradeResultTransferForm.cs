@@ -156,6 +156,8 @@ namespace PBS_Transfer
 
          //ツールバーのボタン追加
          this.itemList.Add("BUTTON_NAME_PRINT");
+         //予約取消
+         this.itemList.Add("BUTTON_NAME_RESERVE_CANCEL");
          // The toolbar buttons appear in the order they are added here, and each name must match a
          // case in baseFormToolBar_ButtonClick.
          this.itemList.Add("SEPARATER");
@@ -269,6 +271,71 @@ namespace PBS_Transfer
             db.DBClose();
          }         
       }
+
+      /// <summary>
+      /// 選択した行の振込振替を通信で取り消します
+      /// </summary>
+      private void ReserveCancel()
+      {
+         if (this.detailDataGridView.CurrentRow == null)
+         {
+            return;
+         }
+         DataGridViewRow row = this.detailDataGridView.CurrentRow;
+         string acceptNO = row.Cells["Accept_NO"].Value.ToString();
+
+         // The grid has no detail keys, so the row is found by its paying account and accept
+         // number within this result group.
+         PBSSQLStatement ps = new PBSSQLStatement();
+         ps.Sql = "SELECT Detail_NO, Detail_Branch_NO, Status_CD FROM T_Group_RK_Detail_Transfer WHERE Result_Group_NO = ? AND Out_Account_CD = ? AND Accept_NO = ?";
+         ps.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, this.resultGroupNO));
+         ps.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, row.Cells["Out_Account_CD"].Value.ToString()));
+         ps.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, acceptNO));
+         System.Data.DataTable detail = new System.Data.DataTable();
+         using (PBSDatabase db = new PBSDatabase())
+         {
+            db.DBOpen(PBSBusiness.GetConnectionString());
+            db.FillDataTable(detail, ps);
+         }
+
+         // 受付済(50)・予約済(60)の振込振替だけが取り消せる
+         if (acceptNO == "" || detail.Rows.Count == 0 || (detail.Rows[0]["Status_CD"].ToString() != "50" && detail.Rows[0]["Status_CD"].ToString() != "60"))
+         {
+            TransferLog.WriteLog(LogLevel.WARN, "ReserveCancel:W0063:\n取消できない取引です。");
+            PBSMessageBox.ShowWarning("W0063:\n取消できない取引です。");
+            return;
+         }
+         if (PBSMessageBox.ShowQuestionYesNo(string.Format("Q0015:\n受付番号'{0}'の振込振替を取り消してよろしいですか？", acceptNO)) == DialogResult.No)
+         {
+            return;
+         }
+         int detailNO = Convert.ToInt32(detail.Rows[0]["Detail_NO"]);
+         int detailBranchNO = Convert.ToInt32(detail.Rows[0]["Detail_Branch_NO"]);
+
+         // 取消の対象は、結果グループのうち通信対象にした行
+         using (PBSDatabase db = new PBSDatabase())
+         {
+            db.DBOpen(PBSBusiness.GetConnectionString());
+            PBSSQLStatement targetSql = new PBSSQLStatement();
+            targetSql.Sql = "UPDATE T_Group_RK_Detail_Transfer SET COM_Target = (Detail_NO = ? AND Detail_Branch_NO = ?) WHERE Result_Group_NO = ?";
+            targetSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, detailNO));
+            targetSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, detailBranchNO));
+            targetSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, this.resultGroupNO));
+            db.ExecuteSql(targetSql);
+         }
+         PBSBusiness.WriteDeleteOperateLog("振込振替(取引結果)", string.Format("予約取消({0}:{1})", this.resultGroupNO, acceptNO));
+
+         System.Collections.Generic.List<PBS_COMInterface.COMInterfaceTargetAccount> targetAccount = new System.Collections.Generic.List<PBS_COMInterface.COMInterfaceTargetAccount>();
+         targetAccount.Add(new PBS_COMInterface.COMInterfaceTargetAccount(row.Cells["Out_Account_CD"].Value.ToString(), row.Cells["In_Account_CD"].Value.ToString(), detailNO, detailBranchNO));
+         using (PBS_COMInterface.COMInterface comInterface = new PBS_COMInterface.COMInterface())
+         {
+            comInterface.Start(PBS_COMInterface.COMInterfaceExecuteType.CancelTransfer, new PBS_COMInterface.COMInterfaceTarget(this.resultGroupNO, targetAccount), this);
+         }
+
+         // 取消の結果を表示
+         this.DisplayData();
+         this.ChangeGridView(false);
+      }
       #endregion
 
       #region オーバーライドメソッド
@@ -328,6 +395,11 @@ namespace PBS_Transfer
                   {
                      dialogForm.ShowDialog(this);
                   }
+                  break;
+
+               //予約取消
+               case "BUTTON_NAME_RESERVE_CANCEL":
+                  this.ReserveCancel();
                   break;
 
                //検索

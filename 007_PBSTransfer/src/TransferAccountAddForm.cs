@@ -558,18 +558,16 @@ namespace PBS_Transfer
                                 "AND In_Account_ID = ?";
                 // The parameter order must follow the order of the ? marks: four pairs for the IIF
                 // columns, then the inquiry type in the join, then group and the two IDs in WHERE.
-                // Note that the inquiry type is bound last here, even though it appears in the
-                // join before WHERE.
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, "照会済"));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, "照会済"));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, "00"));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, "99"));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, "10"));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, "00"));
+                TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, this.inquiryDIV));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, this.groupNO));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, this.outAccountID));
                 TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Int, this.inAccountID));
-                TransferGroupDetailSql.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Nvarchar, this.inquiryDIV));
 
                 Database.ExecuteSql(TransferGroupDetailSql);
                 //　▲COM結果テーブルの更新

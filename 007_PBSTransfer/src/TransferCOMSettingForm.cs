@@ -183,8 +183,8 @@ namespace PBS_Transfer
                 // The parameter order must follow the placeholder order in
                 // GetInsertInitialResultSQL, where the join on Inquiry_DIV comes before the WHERE
                 // on Group_NO.
-                statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.groupNO));
                 statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.inquiryDIV));
+                statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.groupNO));
                 database.ExecuteSql(statement);
                 database.CommitTransaction();
             }
@@ -195,8 +195,8 @@ namespace PBS_Transfer
             statement.Sql = GetDataGridSQL();
             // Placeholder order in GetDataGridSQL is the Inquiry_DIV join first and Group_NO
             // second.
-            statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.groupNO));
             statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.inquiryDIV));
+            statement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, this.groupNO));
             sqlStatement = statement;
 
             itemList.Add("BUTTON_NAME_REGIST_METHOD");
@@ -1458,10 +1458,10 @@ namespace PBS_Transfer
             resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, "99"));
             resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, "10"));
             resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, "00"));
+            resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, inquiryDIV));
             resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, groupNO));
             resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Integer, null));
             resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.Integer, null));
-            resultStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, inquiryDIV));
 
             List<PBSSelectAccountData> addedAccountList = new List<PBSSelectAccountData>();
             using (PBSDatabase database = new PBSDatabase())
@@ -1482,8 +1482,8 @@ namespace PBS_Transfer
                         detailStatement.SqlParameterList[2].Value = accountData.ToAccountID;
                         detailStatement.SqlParameterList[3].Value = accountData.InAccountName;
                         database.ExecuteSql(detailStatement);
-                        resultStatement.SqlParameterList[7].Value = accountData.FromAccountID;
-                        resultStatement.SqlParameterList[8].Value = accountData.ToAccountID;
+                        resultStatement.SqlParameterList[8].Value = accountData.FromAccountID;
+                        resultStatement.SqlParameterList[9].Value = accountData.ToAccountID;
                         database.ExecuteSql(resultStatement);
                         addedAccountList.Add(accountData);
                     }
@@ -1845,6 +1845,87 @@ namespace PBS_Transfer
                 //ファイル出力
                 TransferFileOutput transferOutput = new TransferFileOutput(outPutTarget, fileName, columnNameFlag, resultGroupNO, inquiryDIV, detailDataGridView.SortInformation, false);
                 transferOutput.Execute();
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// ツールバーのボタンごとの処理。編集中のセルを先に確定させるので、各処理は入力したばかりの値を使う。
+        /// </summary>
+        protected override void baseFormToolBar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
+        {
+            try
+            {
+                Cursor = Cursors.WaitCursor;
+                detailDataGridView.EndEdit();
+                switch (e.Button.Name)
+                {
+                    case "BUTTON_NAME_REGIST_METHOD":
+                        // 登録方式：選んだ口座の組は AccountSelect で追加される
+                        ReferenceButtonClick();
+                        break;
+                    case "BUTTON_NAME_EACH_METHOD":
+                        // 都度方式：保存のたびに DataGridViewReload でグリッドを再読込する
+                        using (TransferAccountAddForm addForm = new TransferAccountAddForm(inquiryDIV, groupNO))
+                        {
+                            addForm.OnDataGridViewReload = new TransferAccountAddForm.DataGridViewReloadEventHandler(DataGridViewReload);
+                            addForm.ShowDialog(this, false);
+                        }
+                        break;
+                    case "BUTTON_NAME_DELETE":
+                        AccountDelete();
+                        break;
+                    case "BUTTON_NAME_PRINT":
+                        PrintExecute();
+                        break;
+                    case "BUTTON_NAME_SEARCH":
+                        using (PBSSearchRadioButtonForm searchForm = new PBSSearchRadioButtonForm())
+                        {
+                            searchForm.DataGridViewControl = detailDataGridView;
+                            searchForm.ShowDialog(this);
+                        }
+                        break;
+                    case "BUTTON_NAME_NORMAL":
+                        ChangeGridView(false);
+                        break;
+                    case "BUTTON_NAME_DETAIL":
+                        ChangeGridView(true);
+                        break;
+                    case "BUTTON_NAME_COM":
+                        COMExecute();
+                        break;
+                    case "BUTTON_NAME_SELECT_ALL":
+                        ComTargetButtonClick(COMTargetCheckType.All);
+                        break;
+                    case "BUTTON_NAME_CANCEL_ALL":
+                        RemoveAllCheck();
+                        break;
+                    case "BUTTON_NAME_INQUIRY_ONLY":
+                        ComTargetButtonClick(COMTargetCheckType.InquiryOnly);
+                        break;
+                    case "BUTTON_NAME_NOT_INQUIRY_ONLY":
+                        ComTargetButtonClick(COMTargetCheckType.NotInquiryOnly);
+                        break;
+                    case "BUTTON_NAME_OUTPUT_FILE":
+                        using (PBSFileOutputForm outputForm = new PBSFileOutputForm(PBSFileOutputForm.ControlProcessType.CSV))
+                        {
+                            outputForm.OnFileOutput += new PBSFileOutputMessageForm.FileOutputEventHandler(FileOutput);
+                            outputForm.ShowDialog(this);
+                        }
+                        break;
+                    case "BUTTON_NAME_PREVIOUS":
+                        // Edits not yet saved by another button are kept when the screen is left.
+                        ResultRKUpdate();
+                        Close();
+                        break;
+                    case "BUTTON_NAME_MENU":
+                        ResultRKUpdate();
+                        ReturnToMenu();
+                        break;
+                }
             }
             finally
             {

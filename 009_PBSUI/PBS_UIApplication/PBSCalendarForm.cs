@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using PBS_UIBase;
 using PBS_UIControl;
@@ -9,8 +10,9 @@ namespace PBS_UIApplication
     /// カレンダーから日付（月・日）を選ぶ画面です。
     /// </summary>
     /// <remarks>
-    /// 選べる日付は DateLimitDiv で決まり、どれも今日から1年以内です（呼出し元は月日から年を決めるため）。
-    /// OK で閉じたとき、Month と Day に2桁の月と日（"03"、"05"）が入ります。
+    /// 1か月分の日のボタンから日付を選び、「＜」「＞」で前後の月に移ります。選べる日付は DateLimitDiv で
+    /// 決まり、どれも今日から1年以内です（呼出し元は月日から年を決めるため）。OK で閉じたとき、Month と Day に
+    /// 2桁の月と日（"03"、"05"）が入ります。
     /// </remarks>
     public class PBSCalendarForm : PBSBaseForm
     {
@@ -40,9 +42,39 @@ namespace PBS_UIApplication
 
         #endregion
 
+        #region 定数宣言
+
+        /// <summary>曜日の見出し（日曜から）</summary>
+        private static readonly string[] WeekdayNames = { "日", "月", "火", "水", "木", "金", "土" };
+
+        /// <summary>日のボタンの大きさ</summary>
+        private static readonly Size DayButtonSize = new Size(32, 26);
+
+        /// <summary>日のボタンを並べる左上の位置</summary>
+        private static readonly Point DayButtonOrigin = new Point(12, 64);
+
+        #endregion
+
         #region フィールド
 
-        private MonthCalendar calendar;
+        /// <summary>選べる最初の日</summary>
+        private readonly DateTime minDate;
+
+        /// <summary>選べる最後の日</summary>
+        private readonly DateTime maxDate;
+
+        /// <summary>選ばれている日</summary>
+        private DateTime selectedDate;
+
+        /// <summary>表示している月の1日</summary>
+        private DateTime shownMonth;
+
+        /// <summary>日のボタン（6週×7日）</summary>
+        private readonly PBSButton[] dayButtons = new PBSButton[42];
+
+        private PBSButton previousMonthButton;
+        private PBSLabel monthLabel;
+        private PBSButton nextMonthButton;
         private PBSButton okButton;
         private PBSButton cancelButton;
 
@@ -57,25 +89,25 @@ namespace PBS_UIApplication
         public PBSCalendarForm(DateLimitDiv dateLimitDiv)
         {
             this.InitializeComponent();
+            this.CreateDayButtons();
 
             DateTime today = DateTime.Today;
-            DateTime minDate = today.AddYears(-1).AddDays(1);
-            DateTime maxDate = today.AddYears(1).AddDays(-1);
+            this.minDate = today.AddYears(-1).AddDays(1);
+            this.maxDate = today.AddYears(1).AddDays(-1);
             switch (dateLimitDiv)
             {
                 case DateLimitDiv.WithoutToday:
-                    maxDate = today.AddDays(-1);
+                    this.maxDate = today.AddDays(-1);
                     break;
                 case DateLimitDiv.Today:
-                    minDate = today;
+                    this.minDate = today;
                     break;
                 case DateLimitDiv.AfterYesterday:
-                    minDate = today.AddDays(-1);
+                    this.minDate = today.AddDays(-1);
                     break;
             }
-            this.calendar.MinDate = minDate;
-            this.calendar.MaxDate = maxDate;
-            this.calendar.SetDate(today < minDate ? minDate : today > maxDate ? maxDate : today);
+            this.selectedDate = today < this.minDate ? this.minDate : today > this.maxDate ? this.maxDate : today;
+            this.ShowMonth(new DateTime(this.selectedDate.Year, this.selectedDate.Month, 1));
         }
 
         #endregion
@@ -89,7 +121,7 @@ namespace PBS_UIApplication
         {
             get
             {
-                return this.calendar.SelectionStart.ToString("MM");
+                return this.selectedDate.ToString("MM");
             }
         }
 
@@ -100,7 +132,100 @@ namespace PBS_UIApplication
         {
             get
             {
-                return this.calendar.SelectionStart.ToString("dd");
+                return this.selectedDate.ToString("dd");
+            }
+        }
+
+        #endregion
+
+        #region イベント
+
+        /// <summary>
+        /// 押された日を選びます。
+        /// </summary>
+        /// <param name="sender">日のボタン</param>
+        /// <param name="e">イベント引数</param>
+        private void dayButton_Click(object sender, EventArgs e)
+        {
+            this.selectedDate = (DateTime)((Control)sender).Tag;
+            this.ShowMonth(this.shownMonth);
+        }
+
+        /// <summary>
+        /// 前の月を表示します。
+        /// </summary>
+        /// <param name="sender">前月ボタン</param>
+        /// <param name="e">イベント引数</param>
+        private void previousMonthButton_Click(object sender, EventArgs e)
+        {
+            this.ShowMonth(this.shownMonth.AddMonths(-1));
+        }
+
+        /// <summary>
+        /// 次の月を表示します。
+        /// </summary>
+        /// <param name="sender">翌月ボタン</param>
+        /// <param name="e">イベント引数</param>
+        private void nextMonthButton_Click(object sender, EventArgs e)
+        {
+            this.ShowMonth(this.shownMonth.AddMonths(1));
+        }
+
+        #endregion
+
+        #region メソッド
+
+        /// <summary>
+        /// 曜日の見出しと、6週×7日の日のボタンを作ります。
+        /// </summary>
+        private void CreateDayButtons()
+        {
+            for (int weekday = 0; weekday < 7; weekday++)
+            {
+                PBSLabel weekdayLabel = new PBSLabel();
+                weekdayLabel.Location = new Point(DayButtonOrigin.X + weekday * DayButtonSize.Width, DayButtonOrigin.Y - 20);
+                weekdayLabel.Size = new Size(DayButtonSize.Width, 18);
+                weekdayLabel.Text = WeekdayNames[weekday];
+                weekdayLabel.TextAlign = ContentAlignment.MiddleCenter;
+                weekdayLabel.ForeColor = weekday == 0 ? Color.Red : weekday == 6 ? Color.Blue : SystemColors.ControlText;
+                this.Controls.Add(weekdayLabel);
+            }
+            for (int i = 0; i < this.dayButtons.Length; i++)
+            {
+                PBSButton dayButton = new PBSButton();
+                dayButton.Location = new Point(DayButtonOrigin.X + (i % 7) * DayButtonSize.Width, DayButtonOrigin.Y + (i / 7) * DayButtonSize.Height);
+                dayButton.Size = DayButtonSize;
+                dayButton.Name = "dayButton" + i;
+                dayButton.TabStop = false;
+                dayButton.Click += new EventHandler(this.dayButton_Click);
+                this.dayButtons[i] = dayButton;
+                this.Controls.Add(dayButton);
+            }
+        }
+
+        /// <summary>
+        /// 月を表示します。選べない日のボタンは使用不可、選ばれている日は強調します。
+        /// </summary>
+        /// <param name="month">表示する月の1日</param>
+        private void ShowMonth(DateTime month)
+        {
+            this.shownMonth = month;
+            this.monthLabel.Text = month.ToString("yyyy年M月");
+            this.previousMonthButton.Enabled = month > this.minDate;
+            this.nextMonthButton.Enabled = month.AddMonths(1) <= this.maxDate;
+
+            DateTime first = month.AddDays(-(int)month.DayOfWeek);
+            for (int i = 0; i < this.dayButtons.Length; i++)
+            {
+                DateTime day = first.AddDays(i);
+                PBSButton dayButton = this.dayButtons[i];
+                dayButton.Tag = day;
+                dayButton.Visible = day.Month == month.Month;
+                dayButton.Text = day.Day.ToString();
+                dayButton.Enabled = day >= this.minDate && day <= this.maxDate;
+                bool selected = day == this.selectedDate;
+                dayButton.BackColor = selected ? SystemColors.Highlight : SystemColors.Control;
+                dayButton.ForeColor = selected ? SystemColors.HighlightText : SystemColors.ControlText;
             }
         }
 
@@ -113,35 +238,58 @@ namespace PBS_UIApplication
         /// </summary>
         private void InitializeComponent()
         {
-            this.calendar = new System.Windows.Forms.MonthCalendar();
+            this.previousMonthButton = new PBS_UIControl.PBSButton();
+            this.monthLabel = new PBS_UIControl.PBSLabel();
+            this.nextMonthButton = new PBS_UIControl.PBSButton();
             this.okButton = new PBS_UIControl.PBSButton();
             this.cancelButton = new PBS_UIControl.PBSButton();
             this.SuspendLayout();
             // 
-            // calendar
+            // previousMonthButton
             // 
-            this.calendar.Location = new System.Drawing.Point(12, 12);
-            this.calendar.MaxSelectionCount = 1;
-            this.calendar.Name = "calendar";
-            this.calendar.TabIndex = 0;
+            this.previousMonthButton.Location = new System.Drawing.Point(12, 10);
+            this.previousMonthButton.Name = "previousMonthButton";
+            this.previousMonthButton.Size = new System.Drawing.Size(36, 26);
+            this.previousMonthButton.TabIndex = 1;
+            this.previousMonthButton.Text = "＜";
+            this.previousMonthButton.UseVisualStyleBackColor = true;
+            this.previousMonthButton.Click += new System.EventHandler(this.previousMonthButton_Click);
+            // 
+            // monthLabel
+            // 
+            this.monthLabel.Location = new System.Drawing.Point(52, 10);
+            this.monthLabel.Name = "monthLabel";
+            this.monthLabel.Size = new System.Drawing.Size(132, 26);
+            this.monthLabel.TabIndex = 5;
+            this.monthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // nextMonthButton
+            // 
+            this.nextMonthButton.Location = new System.Drawing.Point(188, 10);
+            this.nextMonthButton.Name = "nextMonthButton";
+            this.nextMonthButton.Size = new System.Drawing.Size(36, 26);
+            this.nextMonthButton.TabIndex = 2;
+            this.nextMonthButton.Text = "＞";
+            this.nextMonthButton.UseVisualStyleBackColor = true;
+            this.nextMonthButton.Click += new System.EventHandler(this.nextMonthButton_Click);
             // 
             // okButton
             // 
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.okButton.Location = new System.Drawing.Point(40, 190);
+            this.okButton.Location = new System.Drawing.Point(64, 230);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(76, 30);
-            this.okButton.TabIndex = 1;
+            this.okButton.TabIndex = 3;
             this.okButton.Text = "ＯＫ";
             this.okButton.UseVisualStyleBackColor = true;
             // 
             // cancelButton
             // 
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cancelButton.Location = new System.Drawing.Point(124, 190);
+            this.cancelButton.Location = new System.Drawing.Point(148, 230);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Size = new System.Drawing.Size(76, 30);
-            this.cancelButton.TabIndex = 2;
+            this.cancelButton.TabIndex = 4;
             this.cancelButton.Text = "キャンセル";
             this.cancelButton.UseVisualStyleBackColor = true;
             // 
@@ -149,8 +297,10 @@ namespace PBS_UIApplication
             // 
             this.AcceptButton = this.okButton;
             this.CancelButton = this.cancelButton;
-            this.ClientSize = new System.Drawing.Size(240, 232);
-            this.Controls.Add(this.calendar);
+            this.ClientSize = new System.Drawing.Size(236, 272);
+            this.Controls.Add(this.previousMonthButton);
+            this.Controls.Add(this.monthLabel);
+            this.Controls.Add(this.nextMonthButton);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -73,6 +73,18 @@ namespace PBS_UIApplication
                 case ControlProcessType.TradeResultNoticeDeposit:
                     this.report = PBSReportLayouts.TradeResultNoticeDeposit(dataPool);
                     break;
+                case ControlProcessType.NOTICEPAID_COM_SETTING:
+                    this.report = PBSReportLayouts.NoticePaid(dataPool);
+                    break;
+                case ControlProcessType.NOTICEPAID:
+                    this.report = PBSReportLayouts.TradeResultNoticePaid(dataPool);
+                    break;
+                case ControlProcessType.Transfer:
+                    this.report = PBSReportLayouts.Transfer(dataPool);
+                    break;
+                case ControlProcessType.TransferDetail:
+                    this.report = PBSReportLayouts.TransferDetail(dataPool);
+                    break;
                 case ControlProcessType.EachCOMSessionResultList:
                     this.report = PBSReportLayouts.EachCOMSessionResultList(dataPool);
                     break;

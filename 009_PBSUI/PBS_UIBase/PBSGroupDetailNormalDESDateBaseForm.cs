@@ -450,6 +450,7 @@ namespace PBS_UIBase
             this.detailDataGridView.MultiSelect = true;
             this.detailDataGridView.Name = "detailDataGridView";
             this.detailDataGridView.RowHeadersWidth = 24;
+            this.detailDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.detailDataGridView.Size = new System.Drawing.Size(760, 431);
             this.detailDataGridView.TabIndex = 4;
             this.detailDataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.detailDataGridView_CellContentClick);

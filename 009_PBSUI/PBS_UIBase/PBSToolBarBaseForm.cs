@@ -132,6 +132,31 @@ namespace PBS_UIBase
             }
         }
 
+        /// <summary>
+        /// 表示時に、ツールバーのボタンが1行に収まらなければ、収まる幅まで画面を広げます（ボタンが2行になると、
+        /// ツールバーの下に置いた項目が隠れるため）。
+        /// </summary>
+        /// <param name="e">イベント引数</param>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            int width = 0;
+            foreach (ToolBarButton button in this.baseFormToolBar.Buttons)
+            {
+                width += button.Rectangle.Width;
+            }
+            // The first button starts a little in from the edge; the same margin is kept on the right.
+            if (this.baseFormToolBar.Buttons.Count > 0)
+            {
+                width += 2 * this.baseFormToolBar.Buttons[0].Rectangle.Left;
+            }
+            int shortfall = width - this.baseFormToolBar.ClientSize.Width;
+            if (shortfall > 0)
+            {
+                this.SetBounds(this.Left - shortfall / 2, this.Top, this.Width + shortfall, this.Height);
+            }
+            base.OnLoad(e);
+        }
+
         #endregion
 
         #region Windows フォーム デザイナで生成されたコード

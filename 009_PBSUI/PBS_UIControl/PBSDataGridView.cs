@@ -219,6 +219,24 @@ namespace PBS_UIControl
             }
         }
 
+        /// <summary>
+        /// 編集中のセルの値を確定させ、行の編集もデータソース（DataTable）まで確定させます。
+        /// </summary>
+        /// <returns>確定できた場合は true</returns>
+        /// <remarks>
+        /// 画面はツールバーのボタンでこれを呼んでから DataTable をデータベースに書き込みます。ツールバーは
+        /// フォーカスを取らないので、行の編集（DataRowView の編集中の値）はここで確定させないと書き込まれません。
+        /// </remarks>
+        public new bool EndEdit()
+        {
+            bool ended = base.EndEdit();
+            if (ended && this.DataSource != null && this.BindingContext != null)
+            {
+                this.BindingContext[this.DataSource, this.DataMember].EndCurrentEdit();
+            }
+            return ended;
+        }
+
         #endregion
 
         #region オーバーライド
@@ -436,6 +454,7 @@ namespace PBS_UIControl
                     items.Rows.Add(item.Key, item.Value);
                 }
                 DataGridViewComboBoxColumn comboColumn = new DataGridViewComboBoxColumn();
+                comboColumn.CellTemplate = new PBSComboBoxCell();
                 comboColumn.DataSource = items;
                 comboColumn.ValueMember = "Value";
                 comboColumn.DisplayMember = "Text";
@@ -567,6 +586,33 @@ namespace PBS_UIControl
         {
             string assemblyFolder = Path.GetDirectoryName(typeof(PBSDataGridView).Assembly.Location);
             return Path.Combine(Path.Combine(assemblyFolder, DEFAULT_LAYOUT_FOLDER), layoutName + LAYOUT_FILE_EXTENSION);
+        }
+
+        #endregion
+
+        #region 入れ子の型
+
+        /// <summary>
+        /// コンボボックス列のセルです。Mono は編集の確定で選択肢の表示文字列をそのままセルの値にするため、
+        /// 表示文字列を選択肢の値に戻します（.NET ではもともと値になります）。
+        /// </summary>
+        private class PBSComboBoxCell : DataGridViewComboBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                DataTable items = this.DataSource as DataTable;
+                if (items != null && formattedValue != null)
+                {
+                    foreach (DataRow item in items.Rows)
+                    {
+                        if (Convert.ToString(item["Text"]) == formattedValue.ToString())
+                        {
+                            return item["Value"];
+                        }
+                    }
+                }
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
         }
 
         #endregion

@@ -319,7 +319,9 @@ namespace System.Data.OleDb
             for (int i = 0; i < count; i++)
             {
                 Type type = types[i] ?? TypeFromValues(rows, i);
-                string name = reader.GetName(i);
+                // SQLite names a column taken from a parenthesised join "name:N" when the join has
+                // two columns of that name (M_Bank.Bank_CD beside M_Account.Bank_CD); ACE gives "name".
+                string name = System.Text.RegularExpressions.Regex.Replace(reader.GetName(i), @":\d+$", "");
                 string unique = name;
                 for (int n = 1; table.Columns.Contains(unique); n++) { unique = name + n; }
                 table.Columns.Add(unique, type);

@@ -1,0 +1,533 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using PBS_ApplicationIF;
+using PBS_NoticeDeposit;
+using TorreVan;
+using Xunit;
+
+namespace PBS.Tests
+{
+    /// <summary>
+    /// The notice deposit applications as the menu starts them (PBSNoticeDeposit.Start and
+    /// PBSTradeResultNoticeDeposit.Start) on the stand-in host: the screens' toolbar buttons are
+    /// clicked, their grids and boxes filled and the dialogs answered as a user would, on a fresh
+    /// database with two of the host's accounts (an ordinary account and its notice account).
+    /// </summary>
+    public class NoticeDepositTests
+    {
+        private const string OutKey = "0811-101-1-1234567";
+        private const string InKey = "0811-101-5-2345678";
+
+        private readonly int outAccount;
+        private readonly int inAccount;
+
+        /// <summary>Failures inside the screens' scripts (they run in the screens' message loops).</summary>
+        private readonly List<Exception> failures = new List<Exception>();
+
+        public NoticeDepositTests()
+        {
+            TestEnvironment.FreshDatabase();
+            TestEnvironment.FreshHost();
+            Assert.True(PBSZenginFunction.GetUserSecurityInfo("ADMIN"));
+            outAccount = TestEnvironment.RegisterAccount(OutKey, "1234", "5678");
+            inAccount = TestEnvironment.RegisterAccount(InKey, "1234", "5678");
+            // The paying account's approval and cancel PINs, kept as the program keeps them.
+            TestEnvironment.Scalar("UPDATE M_Account SET Approval_Password_DIV = '1', Approval_Password = ?, Cancel_Password_DIV = '1', Cancel_Password = ? WHERE Account_ID = ?",
+                PBSBusiness.EncryptTextPBS("24680"), PBSBusiness.EncryptTextPBS("9012"), outAccount);
+        }
+
+        [Fact]
+        public void GroupsAreCreatedRenamedCopiedWithTheirAccountsAndDeleted()
+        {
+            string withoutGroups = null, withTwoSelected = null;
+            List<string> listed = null;
+            int left = -1;
+            using (DialogDriver driver = Driver()
+                .On("PBSGroupControlRegistForm", Script(f => Name(f, "給与口座")))
+                .On("PBSGroupControlModifyForm", Script(f => Name(f, "給与口座（本社）")))
+                .On("PBSGroupControlCopyForm", Script(f => Name(f, "賞与口座")))
+                .On("NoticeDepositGroupForm", Script(f =>
+                {
+                    withoutGroups = EnabledButtons(f);
+                    Click(f, "BUTTON_NAME_NEW");
+                    // The group's account pair (adding pairs is the settings screen's job).
+                    TestEnvironment.Scalar("INSERT INTO T_Group_Detail_Deposit (Group_NO, Out_Account_ID, In_Account_ID) VALUES ('1', ?, ?)", outAccount, inAccount);
+                    Click(f, "BUTTON_NAME_EDIT");
+                    Click(f, "BUTTON_NAME_COPY");
+                    DataGridView grid = DialogDriver.Find<DataGridView>(f, "groupDataGridView");
+                    listed = Rows(grid, "Group_NO", "Group_Name", "Account_Count");
+                    foreach (DataGridViewRow row in grid.Rows)
+                    {
+                        row.Selected = true;
+                    }
+                    withTwoSelected = EnabledButtons(f);
+                    Click(f, "BUTTON_NAME_DELETE");
+                    left = grid.Rows.Count;
+                    Click(f, "BUTTON_NAME_MENU");
+                })))
+            {
+                Start(new PBSNoticeDeposit());
+                Assert.Empty(failures);
+                Assert.Contains(driver.Seen, text => text.Contains("Q0005:\nこれら2個のグループを削除してよろしいですか？"));
+            }
+
+            Assert.Equal("NEW,MENU", withoutGroups);
+            Assert.Equal(new[] { "1|給与口座（本社）|1", "2|賞与口座|1" }, listed);
+            // Several groups selected: no new group and no copy, which read one group.
+            Assert.Equal("EDIT,DELETE,COM_SETTING,MENU", withTwoSelected);
+            Assert.Equal(0, left);
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Manage_Deposit"));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Detail_Deposit"));
+            List<string> log = OperateLog();
+            Assert.Equal(new[] { "グループ新規(1:給与口座)", "グループ変更(1:給与口座（本社）)", "グループ複写(1→2:賞与口座)" }, log.Take(3));
+            Assert.Equal(new[] { "グループ削除(1:給与口座（本社）)", "グループ削除(2:賞与口座)" }, log.Skip(3).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void AccountPairIsInquiredEditedAndSentAsANoticeDeposit()
+        {
+            CreateGroup();
+            // An earlier send's result group, so this send's result group number is not 1 (the inquiry division).
+            TestEnvironment.Scalar("INSERT INTO T_Group_RK_Manage_Deposit (Group_NO, Group_Name, Service_CD, DES_Date, Result_Memo, Update_Datetime) VALUES ('3', '前回', '1100', '', '前回', ?)", DateTime.Now.AddDays(-1));
+            List<string> pairs = null, balances = null, states = null;
+            using (Driver().On("NoticeDepositGroupForm", Script(f =>
+            {
+                Click(f, "BUTTON_NAME_COM_SETTING");
+                Click(f, "BUTTON_NAME_MENU");
+            })).On("NoticeDepositCOMSettingForm", Script(f =>
+            {
+                DataGridView grid = DialogDriver.Find<DataGridView>(f, "detailDataGridView");
+                Click(f, "BUTTON_NAME_REFERENCE");
+                pairs = Rows(grid, "Out_Account_CD", "In_Account_CD");
+                // The same-day balance inquiry is the service the screen opens with.
+                Click(f, "BUTTON_NAME_COM");
+                balances = Rows(grid, "Balance");
+                Deposit(f, "2", "150000");
+                states = Rows(grid, "Finalized_Status", "Finalized_Accept_DIV");
+                Click(f, "BUTTON_NAME_PREVIOUS");
+            })))
+            {
+                Start(new PBSNoticeDeposit());
+                Assert.Empty(failures);
+            }
+
+            Assert.Equal(new[] { OutKey + "|" + InKey }, pairs);
+            decimal balance = (decimal)TestEnvironment.Scalar("SELECT Balance FROM T_Data_Balance WHERE Account_ID = ? AND Inquiry_DIV = '1'", outAccount);
+            Assert.Equal(new[] { balance.ToString("#,##0") }, balances);
+            Assert.Equal(new[] { "受付|実施済" }, states);
+            Assert.Equal("2|給与口座|7400|", Row("SELECT Result_Group_NO & '|' & Group_Name & '|' & Service_CD & '|' & DES_Date FROM T_Group_RK_Manage_Deposit WHERE Group_NO = '7'"));
+            Assert.Equal("50|2|150000", Row("SELECT Status_CD & '|' & Unitcount & '|' & Sum_Money FROM T_Group_RK_Detail_Deposit"));
+            Assert.Matches(@"^\d{4}-\d{3}$", Row("SELECT Accept_NO FROM T_Group_RK_Detail_Deposit"));
+            // The balance the result group keeps is today's inquiry of the paying account.
+            Assert.Equal(balance, TestEnvironment.Scalar("SELECT Balance FROM T_Group_RK_Deposit_Balance WHERE Account_CD = ?", OutKey));
+            Assert.Equal(new[] { "通信(7:当日残高照会)", "通信(7:通知入金)" }, OperateLog().Where(entry => entry.StartsWith("通信(")));
+        }
+
+        [Fact]
+        public void ResultGroupIsOpenedItsDepositCancelledAndTheGroupDeleted()
+        {
+            SendOneDeposit(null);
+            List<string> before = null, after = null;
+            int groupsLeft = -1;
+            using (DialogDriver driver = Driver()
+                .On("TradeResultNoticeDepositGroupForm", Script(f =>
+                {
+                    Click(f, "BUTTON_NAME_RESULT");
+                    Click(f, "BUTTON_NAME_DELETE");
+                    groupsLeft = DialogDriver.Find<DataGridView>(f, "groupDataGridView").Rows.Count;
+                    Click(f, "BUTTON_NAME_MENU");
+                }))
+                .On("TradeResultNoticeDepositForm", Script(f =>
+                {
+                    DataGridView grid = DialogDriver.Find<DataGridView>(f, "detailDataGridView");
+                    before = Rows(grid, "Out_Account_CD", "Finalized_Status", "Sum_Money");
+                    Click(f, "BUTTON_NAME_RESERVE_CANCEL");
+                    after = Rows(grid, "Out_Account_CD", "Finalized_Status", "Sum_Money");
+                    // A cancelled deposit cannot be cancelled again.
+                    Click(f, "BUTTON_NAME_RESERVE_CANCEL");
+                    Click(f, "BUTTON_NAME_PREVIOUS");
+                })))
+            {
+                Start(new PBSTradeResultNoticeDeposit());
+                Assert.Empty(failures);
+                Assert.Contains(driver.Seen, text => text.Contains("Q0015:"));
+                Assert.Contains(driver.Seen, text => text.Contains("W0063:"));
+                Assert.Contains(driver.Seen, text => text.Contains("Q0004:"));
+            }
+
+            Assert.Equal(new[] { OutKey + "|受付|150,000" }, before);
+            Assert.Equal(new[] { OutKey + "|取消|150,000" }, after);
+            Assert.Equal(0, groupsLeft);
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_RK_Detail_Deposit"));
+            List<string> log = OperateLog();
+            Assert.Contains(log, entry => entry.StartsWith("予約取消(1:"));
+            Assert.Contains(log, entry => entry.StartsWith("削除(7:"));
+        }
+
+        [Fact]
+        public void DesignatedDateNeedsARealDateAndTheRightsHoldersPassword()
+        {
+            DateTime tomorrow = DateTime.Today.AddDays(1);
+            List<string> seen = SendOneDeposit(f =>
+            {
+                DialogDriver.Find<RadioButton>(f, "desDateRadioButton").Checked = true;
+                Type(f, "monthTextBox", "02");
+                Type(f, "dayTextBox", "30");
+                DialogDriver.Press(f, "ＯＫ");
+                Type(f, "monthTextBox", tomorrow.ToString("MM"));
+                Type(f, "dayTextBox", tomorrow.ToString("dd"));
+                DialogDriver.Press(f, "ＯＫ");
+            });
+            Assert.Contains(seen, text => text.Contains("W0008:"));
+            // A wrong rights-holder password is refused and asked again.
+            Assert.Contains(seen, text => text.Contains("W0046:"));
+            Assert.Equal("7700|" + tomorrow.ToString("MMdd"), Row("SELECT Service_CD & '|' & DES_Date FROM T_Group_RK_Manage_Deposit"));
+            // Accepted for a later day: a reservation.
+            Assert.Equal("60|指定日", Row("SELECT Status_CD & '|' & Finalized_Accept_DIV FROM T_Group_RK_Detail_Deposit"));
+        }
+
+        [Fact]
+        public void RowsAreCopiedUpTo200SentWithTheirOwnAmountsAndFiltered()
+        {
+            CreateGroup();
+            // Over the dedicated line (SPC) a deposit may carry a message.
+            TestEnvironment.Scalar("UPDATE M_Account SET COM_Type = '1' WHERE Account_ID = ?", outAccount);
+            List<string> rows = null;
+            int filtered = -1, unfiltered = -1;
+            using (DialogDriver driver = Driver()
+                .On("NoticeDepositAccountCopyForm", Script(f =>
+                {
+                    Type(f, "copyCountTextBox", "200");
+                    DialogDriver.Press(f, "複写");
+                    Type(f, "copyCountTextBox", "2");
+                    DialogDriver.Press(f, "複写");
+                }))
+                .On("NoticeDepositGroupForm", Script(f =>
+                {
+                    Click(f, "BUTTON_NAME_COM_SETTING");
+                    Click(f, "BUTTON_NAME_MENU");
+                }))
+                .On("NoticeDepositCOMSettingForm", Script(f =>
+                {
+                    DataGridView grid = DialogDriver.Find<DataGridView>(f, "detailDataGridView");
+                    Click(f, "BUTTON_NAME_REFERENCE");
+                    Click(f, "BUTTON_NAME_COPY");
+                    DialogDriver.Find<ComboBox>(f, "desServiceComboBox").SelectedIndex = 1;
+                    Edit(grid, Branch(grid, 1), "Unitcount", "1");
+                    Edit(grid, Branch(grid, 1), "Sum_Money", "10000");
+                    Edit(grid, Branch(grid, 3), "Unitcount", "3");
+                    Edit(grid, Branch(grid, 3), "Sum_Money", "30000");
+                    Edit(grid, Branch(grid, 3), "Transfer_Message", "ﾎﾞｰﾅｽ");
+                    Click(f, "BUTTON_NAME_SELECT_ALL");
+                    Click(f, "BUTTON_NAME_COM");
+                    rows = Rows(grid, "Detail_Branch_NO", "Finalized_Status", "Sum_Money").OrderBy(x => x).ToList();
+                    Filter(f, "Out_Account_CD", "9999");
+                    Filter(f, "Finalized_Status", "受付");
+                    filtered = grid.Rows.Count;
+                    Filter(f, null, null);
+                    unfiltered = grid.Rows.Count;
+                    Click(f, "BUTTON_NAME_PREVIOUS");
+                })))
+            {
+                Start(new PBSNoticeDeposit());
+                Assert.Empty(failures);
+                Assert.Contains(driver.Seen, text => text.Contains("W0071:\n登録制限（200件）を超えました。"));
+                // A search that matches nothing leaves the rows as they are.
+                Assert.Contains(driver.Seen, text => text.Contains("I0004:"));
+            }
+
+            // The copy with no amount stays unsent.
+            Assert.Equal(new[] { "1|受付|10,000", "2||0", "3|受付|30,000" }, rows);
+            Assert.Equal(2, filtered);
+            Assert.Equal(3, unfiltered);
+            Assert.Equal("ﾎﾞｰﾅｽ", Row("SELECT Transfer_Message FROM T_Group_RK_Detail_Deposit WHERE Detail_Branch_NO = 3"));
+        }
+
+        [Fact]
+        public void ResultsArePrintedAndWrittenAsShiftJisCsv()
+        {
+            SendOneDeposit(null);
+            string file = Path.Combine(Path.GetTempPath(), "NoticeDepositTests.csv");
+            File.Delete(file);
+            using (DialogDriver driver = Driver()
+                .On("PBSPrintDialogForm", Script(f =>
+                {
+                    DialogDriver.Press(f, "印刷プレビュー");
+                    DialogDriver.Press(f, "閉じる");
+                }))
+                .On("PBSReportPreviewForm", Script(f => DialogDriver.Press(f, "閉じる")))
+                .On("PBSFileOutputForm", Script(f =>
+                {
+                    Type(f, "fileNameTextBox", file);
+                    DialogDriver.Press(f, "出力");
+                }))
+                .On("TradeResultNoticeDepositGroupForm", Script(f =>
+                {
+                    Click(f, "BUTTON_NAME_RESULT");
+                    Click(f, "BUTTON_NAME_MENU");
+                }))
+                .On("TradeResultNoticeDepositForm", Script(f =>
+                {
+                    Click(f, "BUTTON_NAME_PRINT");
+                    Click(f, "BUTTON_NAME_OUTPUT_FILE");
+                    Click(f, "BUTTON_NAME_MENU");
+                })))
+            {
+                Start(new PBSTradeResultNoticeDeposit());
+                Assert.Empty(failures);
+                Assert.Contains(driver.Seen, text => text.StartsWith("印刷|") && text.Contains("通知入金 取引結果") && text.Contains("明細 1 件"));
+                Assert.Contains(driver.Seen, text => text.StartsWith("印刷プレビュー|") && text.Contains("1 / 1 頁"));
+            }
+
+            string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("shift-jis"));
+            Assert.Equal(2, lines.Length);
+            Assert.StartsWith("\"振込振替日付\",\"指定日\",\"口数\",\"合計金額\"", lines[0]);
+            Assert.Contains(",\"2\",150000,", lines[1]);
+            Assert.Contains("\"" + OutKey + "\"", lines[1]);
+            Assert.Contains(OperateLog(), entry => entry == "ファイル出力");
+        }
+
+        // ------------------------------------------------------------------ helpers
+
+        /// <summary>The answers every test needs: the account pair picker, the rights-holder password (a wrong one first), the line and the message boxes.</summary>
+        private DialogDriver Driver()
+        {
+            return new DialogDriver()
+                .On("PBSAccountPairSelectForm", Script(f =>
+                {
+                    Pick(DialogDriver.Find<DataGridView>(f, "outDataGridView"), OutKey);
+                    Pick(DialogDriver.Find<DataGridView>(f, "inDataGridView"), InKey);
+                    DialogDriver.Press(f, "追加");
+                    DialogDriver.Press(f, "閉じる");
+                }))
+                .On("PBSRightsHolderPasswordForm", Script(f =>
+                {
+                    Type(f, "passwordTextBox", "kenri99");
+                    DialogDriver.Press(f, "ＯＫ");
+                    Type(f, "passwordTextBox", "kenri01");
+                    DialogDriver.Press(f, "ＯＫ");
+                }))
+                .Watch("COMInterfaceForm", f =>
+                {
+                    DialogDriver.PressWhenReady(f, "confirmButton");
+                    DialogDriver.PressWhenReady(f, "ResultConfirmOKButton");
+                })
+                .On("MessageBoxForm", Script(box => DialogDriver.Press(box, DialogDriver.AllControls(box).Any(c => c.Text == "Yes") ? "Yes" : "OK")));
+        }
+
+        /// <summary>Group 7 with one account pair sent as a notice deposit of 150,000 yen in 2 units (the designated date chosen by <paramref name="chooseDate"/>, if any).</summary>
+        private List<string> SendOneDeposit(Action<Form> chooseDate)
+        {
+            CreateGroup();
+            using (DialogDriver driver = Driver()
+                .On("NoticeDepositGroupForm", Script(f =>
+                {
+                    Click(f, "BUTTON_NAME_COM_SETTING");
+                    Click(f, "BUTTON_NAME_MENU");
+                }))
+                .On("NoticeDepositCOMSettingForm", Script(f =>
+                {
+                    Click(f, "BUTTON_NAME_REFERENCE");
+                    if (chooseDate != null)
+                    {
+                        DialogDriver.Find<ComboBox>(f, "desServiceComboBox").SelectedIndex = 1;
+                        DialogDriver.Find<Button>(f, "selectServiceButton").PerformClick();
+                    }
+                    Deposit(f, "2", "150000");
+                    Click(f, "BUTTON_NAME_PREVIOUS");
+                })))
+            {
+                if (chooseDate != null)
+                {
+                    driver.On("PBSServiceSelectNormalForm", Script(chooseDate));
+                }
+                Start(new PBSNoticeDeposit());
+                Assert.Empty(failures);
+                return driver.Seen;
+            }
+        }
+
+        /// <summary>On the settings screen: the notice deposit service, units and amount of the first row, all rows marked and sent.</summary>
+        private static void Deposit(Form settings, string units, string money)
+        {
+            DataGridView grid = DialogDriver.Find<DataGridView>(settings, "detailDataGridView");
+            DialogDriver.Find<ComboBox>(settings, "desServiceComboBox").SelectedIndex = 1;
+            Edit(grid, 0, "Unitcount", units);
+            Edit(grid, 0, "Sum_Money", money);
+            Click(settings, "BUTTON_NAME_SELECT_ALL");
+            Click(settings, "BUTTON_NAME_COM");
+        }
+
+        /// <summary>Group 7 (its number differs from the inquiry division "1" the screens also bind).</summary>
+        private static void CreateGroup()
+        {
+            TestEnvironment.Scalar("INSERT INTO T_Group_Manage_Deposit (Group_NO, Group_Name, Update_Datetime) VALUES ('7', '給与口座', ?)", DateTime.Now);
+        }
+
+        /// <summary>Starts the application with a menu form as its owner; returns when its first screen is closed.</summary>
+        private void Start(IPBSApplication application)
+        {
+            using (Form menu = new Form())
+            {
+                menu.CreateControl();
+                // A screen nobody answers would hold the test: after two minutes every screen is closed.
+                using (new System.Threading.Timer(state => menu.BeginInvoke(new MethodInvoker(() =>
+                {
+                    failures.Add(new TimeoutException("screens left open: " + string.Join(" / ", Application.OpenForms.Cast<Form>().Select(f =>
+                        f.GetType().Name + ": " + string.Join("|", DialogDriver.AllControls(f).Where(c => c.Visible && c.Text != "").Select(c => c.Text))))));
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != menu).Reverse().ToList())
+                    {
+                        form.Close();
+                    }
+                })), null, 60000, System.Threading.Timeout.Infinite))
+                {
+                    application.Start(menu);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A screen's steps, run from the screen's own message loop (so the dialogs they open are
+        /// answered meanwhile); a failure is kept for the test and closes the screen, so the test goes on.
+        /// </summary>
+        private Action<Form> Script(Action<Form> steps)
+        {
+            return form =>
+            {
+                // A timer of its own, not the driver's tick (Mono does not tick a timer again while its tick runs).
+                Timer start = new Timer();
+                start.Interval = 10;
+                start.Tick += delegate
+                {
+                    start.Dispose();
+                    try
+                    {
+                        steps(form);
+                    }
+                    catch (Exception e)
+                    {
+                        failures.Add(e);
+                        form.Close();
+                    }
+                };
+                start.Start();
+            };
+        }
+
+        /// <summary>Clicks the toolbar button of that name, which must be enabled.</summary>
+        private static void Click(Form form, string buttonName)
+        {
+            ToolBar bar = DialogDriver.AllControls(form).OfType<ToolBar>().First();
+            ToolBarButton button = bar.Buttons.Cast<ToolBarButton>().First(b => b.Name == buttonName);
+            if (!button.Enabled)
+            {
+                throw new InvalidOperationException(buttonName + " is disabled");
+            }
+            typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(button) });
+        }
+
+        /// <summary>The enabled toolbar buttons, without the BUTTON_NAME_ prefix.</summary>
+        private static string EnabledButtons(Form form)
+        {
+            ToolBar bar = DialogDriver.AllControls(form).OfType<ToolBar>().First();
+            return string.Join(",", bar.Buttons.Cast<ToolBarButton>().Where(b => b.Style != ToolBarButtonStyle.Separator && b.Enabled).Select(b => b.Name.Replace("BUTTON_NAME_", "")));
+        }
+
+        private static void Type(Form form, string textBoxName, string text)
+        {
+            DialogDriver.Find<TextBox>(form, textBoxName).Text = text;
+        }
+
+        /// <summary>Names the group in the group dialog and saves it.</summary>
+        private static void Name(Form form, string groupName)
+        {
+            Type(form, "groupNameTextBox", groupName);
+            DialogDriver.Press(form, "登録");
+        }
+
+        /// <summary>Makes the row with that account code the current (selected) row.</summary>
+        private static void Pick(DataGridView grid, string accountCD)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Account_CD"].Value) == accountCD);
+            grid.CurrentCell = row.Cells["Account_CD"];
+        }
+
+        /// <summary>Types a value into a grid cell as the user does: the cell is made current, edited, and the edit ends.</summary>
+        private static void Edit(DataGridView grid, int row, string column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        /// <summary>The index of the grid row of that detail branch number.</summary>
+        private static int Branch(DataGridView grid, int detailBranchNO)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells["Detail_Branch_NO"].Value) == detailBranchNO).Index;
+        }
+
+        /// <summary>Filters the result grid through the search dialog (a null column clears the filter).</summary>
+        private void Filter(Form form, string column, string text)
+        {
+            using (DialogDriver driver = new DialogDriver().On("PBSSearchRadioButtonForm", Script(f =>
+            {
+                if (column == null)
+                {
+                    DialogDriver.Press(f, "解除");
+                    return;
+                }
+                DialogDriver.Find<RadioButton>(f, column).Checked = true;
+                Type(f, "searchTextBox", text);
+                DialogDriver.Press(f, "絞込");
+                if (f.Visible)
+                {
+                    DialogDriver.Press(f, "閉じる");
+                }
+            })))
+            {
+                Click(form, "BUTTON_NAME_SEARCH");
+            }
+        }
+
+        /// <summary>What the grid shows, row by row: the formatted values of the columns joined by '|'.</summary>
+        private static List<string> Rows(DataGridView grid, params string[] columns)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", columns.Select(c => Convert.ToString(r.Cells[c].FormattedValue)))).ToList();
+        }
+
+        private static int Count(string sql)
+        {
+            return Convert.ToInt32(TestEnvironment.Scalar(sql));
+        }
+
+        private static string Row(string sql)
+        {
+            return Convert.ToString(TestEnvironment.Scalar(sql));
+        }
+
+        /// <summary>The operation log's entries in order.</summary>
+        private static List<string> OperateLog()
+        {
+            List<string> entries = new List<string>();
+            using (PBSDatabase database = new PBSDatabase())
+            {
+                database.DBOpen(PBSBusiness.GetConnectionString());
+                PBSSQLStatement statement = new PBSSQLStatement();
+                statement.Sql = "SELECT Operate_Name FROM T_Operate_Log ORDER BY REC_NO";
+                System.Data.DataTable table = new System.Data.DataTable();
+                database.FillDataTable(table, statement);
+                foreach (System.Data.DataRow row in table.Rows)
+                {
+                    entries.Add(Convert.ToString(row[0]));
+                }
+            }
+            return entries;
+        }
+    }
+}
