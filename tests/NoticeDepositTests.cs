@@ -18,16 +18,13 @@ namespace PBS.Tests
     /// clicked, their grids and boxes filled and the dialogs answered as a user would, on a fresh
     /// database with two of the host's accounts (an ordinary account and its notice account).
     /// </summary>
-    public class NoticeDepositTests
+    public class NoticeDepositTests : ApplicationScreenTests
     {
         private const string OutKey = "0811-101-1-1234567";
         private const string InKey = "0811-101-5-2345678";
 
         private readonly int outAccount;
         private readonly int inAccount;
-
-        /// <summary>Failures inside the screens' scripts (they run in the screens' message loops).</summary>
-        private readonly List<Exception> failures = new List<Exception>();
 
         public NoticeDepositTests()
         {
@@ -367,167 +364,6 @@ namespace PBS.Tests
         private static void CreateGroup()
         {
             TestEnvironment.Scalar("INSERT INTO T_Group_Manage_Deposit (Group_NO, Group_Name, Update_Datetime) VALUES ('7', '給与口座', ?)", DateTime.Now);
-        }
-
-        /// <summary>Starts the application with a menu form as its owner; returns when its first screen is closed.</summary>
-        private void Start(IPBSApplication application)
-        {
-            using (Form menu = new Form())
-            {
-                menu.CreateControl();
-                // A screen nobody answers would hold the test: after two minutes every screen is closed.
-                using (new System.Threading.Timer(state => menu.BeginInvoke(new MethodInvoker(() =>
-                {
-                    failures.Add(new TimeoutException("screens left open: " + string.Join(" / ", Application.OpenForms.Cast<Form>().Select(f =>
-                        f.GetType().Name + ": " + string.Join("|", DialogDriver.AllControls(f).Where(c => c.Visible && c.Text != "").Select(c => c.Text))))));
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != menu).Reverse().ToList())
-                    {
-                        form.Close();
-                    }
-                })), null, 60000, System.Threading.Timeout.Infinite))
-                {
-                    application.Start(menu);
-                }
-            }
-        }
-
-        /// <summary>
-        /// A screen's steps, run from the screen's own message loop (so the dialogs they open are
-        /// answered meanwhile); a failure is kept for the test and closes the screen, so the test goes on.
-        /// </summary>
-        private Action<Form> Script(Action<Form> steps)
-        {
-            return form =>
-            {
-                // A timer of its own, not the driver's tick (Mono does not tick a timer again while its tick runs).
-                Timer start = new Timer();
-                start.Interval = 10;
-                start.Tick += delegate
-                {
-                    start.Dispose();
-                    try
-                    {
-                        steps(form);
-                    }
-                    catch (Exception e)
-                    {
-                        failures.Add(e);
-                        form.Close();
-                    }
-                };
-                start.Start();
-            };
-        }
-
-        /// <summary>Clicks the toolbar button of that name, which must be enabled.</summary>
-        private static void Click(Form form, string buttonName)
-        {
-            ToolBar bar = DialogDriver.AllControls(form).OfType<ToolBar>().First();
-            ToolBarButton button = bar.Buttons.Cast<ToolBarButton>().First(b => b.Name == buttonName);
-            if (!button.Enabled)
-            {
-                throw new InvalidOperationException(buttonName + " is disabled");
-            }
-            typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(button) });
-        }
-
-        /// <summary>The enabled toolbar buttons, without the BUTTON_NAME_ prefix.</summary>
-        private static string EnabledButtons(Form form)
-        {
-            ToolBar bar = DialogDriver.AllControls(form).OfType<ToolBar>().First();
-            return string.Join(",", bar.Buttons.Cast<ToolBarButton>().Where(b => b.Style != ToolBarButtonStyle.Separator && b.Enabled).Select(b => b.Name.Replace("BUTTON_NAME_", "")));
-        }
-
-        private static void Type(Form form, string textBoxName, string text)
-        {
-            DialogDriver.Find<TextBox>(form, textBoxName).Text = text;
-        }
-
-        /// <summary>Names the group in the group dialog and saves it.</summary>
-        private static void Name(Form form, string groupName)
-        {
-            Type(form, "groupNameTextBox", groupName);
-            DialogDriver.Press(form, "登録");
-        }
-
-        /// <summary>Makes the row with that account code the current (selected) row.</summary>
-        private static void Pick(DataGridView grid, string accountCD)
-        {
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Account_CD"].Value) == accountCD);
-            grid.CurrentCell = row.Cells["Account_CD"];
-        }
-
-        /// <summary>Types a value into a grid cell as the user does: the cell is made current, edited, and the edit ends.</summary>
-        private static void Edit(DataGridView grid, int row, string column, string text)
-        {
-            grid.CurrentCell = grid.Rows[row].Cells[column];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = text;
-            grid.EndEdit();
-        }
-
-        /// <summary>The index of the grid row of that detail branch number.</summary>
-        private static int Branch(DataGridView grid, int detailBranchNO)
-        {
-            return grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells["Detail_Branch_NO"].Value) == detailBranchNO).Index;
-        }
-
-        /// <summary>Filters the result grid through the search dialog (a null column clears the filter).</summary>
-        private void Filter(Form form, string column, string text)
-        {
-            using (DialogDriver driver = new DialogDriver().On("PBSSearchRadioButtonForm", Script(f =>
-            {
-                if (column == null)
-                {
-                    DialogDriver.Press(f, "解除");
-                    return;
-                }
-                DialogDriver.Find<RadioButton>(f, column).Checked = true;
-                Type(f, "searchTextBox", text);
-                DialogDriver.Press(f, "絞込");
-                if (f.Visible)
-                {
-                    DialogDriver.Press(f, "閉じる");
-                }
-            })))
-            {
-                Click(form, "BUTTON_NAME_SEARCH");
-            }
-        }
-
-        /// <summary>What the grid shows, row by row: the formatted values of the columns joined by '|'.</summary>
-        private static List<string> Rows(DataGridView grid, params string[] columns)
-        {
-            return grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", columns.Select(c => Convert.ToString(r.Cells[c].FormattedValue)))).ToList();
-        }
-
-        private static int Count(string sql)
-        {
-            return Convert.ToInt32(TestEnvironment.Scalar(sql));
-        }
-
-        private static string Row(string sql)
-        {
-            return Convert.ToString(TestEnvironment.Scalar(sql));
-        }
-
-        /// <summary>The operation log's entries in order.</summary>
-        private static List<string> OperateLog()
-        {
-            List<string> entries = new List<string>();
-            using (PBSDatabase database = new PBSDatabase())
-            {
-                database.DBOpen(PBSBusiness.GetConnectionString());
-                PBSSQLStatement statement = new PBSSQLStatement();
-                statement.Sql = "SELECT Operate_Name FROM T_Operate_Log ORDER BY REC_NO";
-                System.Data.DataTable table = new System.Data.DataTable();
-                database.FillDataTable(table, statement);
-                foreach (System.Data.DataRow row in table.Rows)
-                {
-                    entries.Add(Convert.ToString(row[0]));
-                }
-            }
-            return entries;
         }
     }
 }

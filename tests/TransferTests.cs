@@ -35,12 +35,6 @@ namespace PBS.Tests
 
         public TransferTests()
         {
-            // The grids' layouts as they ship (a test that sorts a grid leaves its layout saved).
-            string gridFolder = TestEnvironment.ToLocal(PBSBusiness.GetFolderPathGridInformation(DivideMark.Add));
-            foreach (string layout in Directory.Exists(gridFolder) ? Directory.GetFiles(gridFolder, "Transfer_*.fmt") : new string[0])
-            {
-                File.Delete(layout);
-            }
             TestEnvironment.FreshDatabase();
             TestEnvironment.FreshHost();
             Assert.True(PBSZenginFunction.GetUserSecurityInfo("ADMIN"));
