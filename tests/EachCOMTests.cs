@@ -49,6 +49,9 @@ namespace PBS.Tests
         /// <summary>Result screens already answered (until they are disabled and enabled again).</summary>
         private readonly HashSet<Form> answered = new HashSet<Form>();
 
+        /// <summary>When each result screen was first seen shown and enabled.</summary>
+        private readonly Dictionary<Form, DateTime> shownAt = new Dictionary<Form, DateTime>();
+
         /// <summary>Communication screens whose error was already read.</summary>
         private readonly HashSet<Form> errorsRead = new HashSet<Form>();
 
@@ -470,21 +473,36 @@ namespace PBS.Tests
             return driver;
         }
 
-        /// <summary>Answers a result screen once each time it is enabled: keeps its pages and presses the button its panel offers.</summary>
+        /// <summary>
+        /// Answers a result screen once each time it is enabled: keeps its pages and presses the
+        /// button its panel offers, at a user's pace (the communication thread starts waiting for
+        /// the answer only after the screen is shown, and an answer before that would be lost).
+        /// </summary>
         private void AnswerResult(Form form)
         {
             if (!form.Enabled)
             {
                 answered.Remove(form);
+                shownAt.Remove(form);
                 return;
             }
             if (answered.Contains(form))
             {
                 return;
             }
+            DateTime shown;
+            if (!shownAt.TryGetValue(form, out shown))
+            {
+                shownAt[form] = DateTime.Now;
+                return;
+            }
+            if (DateTime.Now < shown.AddMilliseconds(400))
+            {
+                return;
+            }
             answered.Add(form);
-            DataTable shown = (DataTable)DialogDriver.Find<DataGridView>(form, "pbsDataGridView").DataSource;
-            pages.AddRange(shown.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["COM_Data"])));
+            DataTable received = (DataTable)DialogDriver.Find<DataGridView>(form, "pbsDataGridView").DataSource;
+            pages.AddRange(received.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["COM_Data"])));
             Script(AnswerPanel)(form);
         }
 
@@ -565,6 +583,7 @@ namespace PBS.Tests
                 }
                 catch (Exception e)
                 {
+                    Console.WriteLine("EachCOMTests: " + form.GetType().Name + ": " + e);
                     failures.Add(e);
                     form.Close();
                 }
