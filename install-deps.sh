@@ -11,3 +11,5 @@ if [ -n "$need" ]; then
     apt-get update -q
     apt-get install -y -q --no-install-recommends $need
 fi
+# The forms name Windows fonts; fontconfig maps them to the IPA fonts.
+install -m 644 "$(dirname "$0")/fonts.conf" /etc/fonts/conf.d/65-pbs-fonts.conf

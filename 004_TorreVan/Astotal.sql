@@ -1,7 +1,7 @@
 -- Astotal.sql: schema of the main database Data\Astotal.dat (and Data\Init\Astotal.dat),
 -- with the master rows that the programs read and nothing in them writes.
 --
--- The tables and columns are the ones the code reads or writes (gaps/core.md A.2).
+-- The tables and columns are the ones the code reads or writes.
 -- Declared types are the names that the OleDb replacement (stubs/OleDb) maps to ACE's
 -- .NET types:
 --   TEXT      text or memo         -> String

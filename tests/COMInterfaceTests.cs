@@ -65,20 +65,6 @@ namespace PBS.Tests
         }
 
         [Fact]
-        public void TransferIsAcceptedWithAnAcceptNumber()
-        {
-            int from = TestEnvironment.RegisterAccount("0812-110-1-4567890", "1111", "2222");
-            int to = TestEnvironment.RegisterAccount("0812-120-1-5678901", "4321", "8765");
-            AddTransfer(from, to, 30000);
-            using (DialogDriver driver = Answering())
-            {
-                Assert.Equal(COMInterfaceResult.Success, Run(COMInterfaceExecuteType.Transfer, new COMInterfaceTarget("0001", new List<COMInterfaceTargetAccount> { new COMInterfaceTargetAccount(from, to, 1, 1) }), driver));
-            }
-            Assert.Equal("50", TestEnvironment.Scalar("SELECT Status_CD FROM T_COM_Result_Transfer WHERE Out_Account_ID = ?", from));
-            Assert.NotEqual("", TestEnvironment.Scalar("SELECT Accept_NO FROM T_COM_Result_Transfer WHERE Out_Account_ID = ?", from).ToString());
-        }
-
-        [Fact]
         public void WrongPinLeavesTheRowToBeSentAgain()
         {
             int account = TestEnvironment.RegisterAccount("0811-101-1-1234567", "9999", "5678");

@@ -12,7 +12,7 @@ namespace PBS.Tests
     /// database), <c>ASConst.as_</c> beside it (the constants database) and, if wanted,
     /// <c>ASTBKUP.in_</c> (the old syscon.ini), each packed with COMPRESS (SZDD). Under the database
     /// replacement a Jet database is a SQLite file; tables and columns are those DBMoveDataBase reads
-    /// (gaps/core.md §A.3), typed so that the replacement gives back Access's types.
+    /// (its SELECTs), typed so that the replacement gives back Access's types.
     /// </summary>
     internal sealed class DBMoveBackup
     {
@@ -241,79 +241,20 @@ namespace PBS.Tests
         }
 
         /// <summary>
-        /// MS COMPRESS (SZDD, mode 'A'): LZ77 over a 4096-byte window that starts filled with
-        /// spaces at position 4096 - 16; flag bytes LSB first, 1 = literal, 0 = a two-byte match
-        /// (12-bit window position, 4-bit length - 3), as stubs/native/lz32.c expands it.
+        /// MS COMPRESS (SZDD, mode 'A') with literal blocks only: a flag byte 0xFF (eight
+        /// literals), then up to eight bytes, as stubs/native/lz32.c expands it.
         /// </summary>
         internal static byte[] Szdd(byte[] data)
         {
             MemoryStream output = new MemoryStream();
             output.Write(new byte[] { (byte)'S', (byte)'Z', (byte)'D', (byte)'D', 0x88, 0xF0, 0x27, 0x33, (byte)'A', 0 }, 0, 10);
             output.Write(BitConverter.GetBytes(data.Length), 0, 4);
-            Dictionary<int, List<int>> seen = new Dictionary<int, List<int>>();
-            int i = 0;
-            while (i < data.Length)
+            for (int i = 0; i < data.Length; i += 8)
             {
-                long flagAt = output.Position;
-                output.WriteByte(0);
-                byte flags = 0;
-                for (int bit = 0; bit < 8 && i < data.Length; bit++)
-                {
-                    int bestLength = 0, bestFrom = 0;
-                    List<int> earlier;
-                    if (i + 3 <= data.Length && seen.TryGetValue(Key(data, i), out earlier))
-                    {
-                        for (int k = earlier.Count - 1; k >= 0 && k >= earlier.Count - 32 && i - earlier[k] <= 4000; k--)
-                        {
-                            int length = 0;
-                            while (length < 18 && i + length < data.Length && data[earlier[k] + length] == data[i + length])
-                            {
-                                length++;
-                            }
-                            if (length > bestLength)
-                            {
-                                bestLength = length;
-                                bestFrom = earlier[k];
-                            }
-                        }
-                    }
-                    int step = 1;
-                    if (bestLength >= 3)
-                    {
-                        int position = (4096 - 16 + bestFrom) & 4095;
-                        output.WriteByte((byte)position);
-                        output.WriteByte((byte)(((position >> 4) & 0xF0) | (bestLength - 3)));
-                        step = bestLength;
-                    }
-                    else
-                    {
-                        flags |= (byte)(1 << bit);
-                        output.WriteByte(data[i]);
-                    }
-                    for (int n = 0; n < step; n++, i++)
-                    {
-                        if (i + 3 <= data.Length)
-                        {
-                            int key = Key(data, i);
-                            if (!seen.TryGetValue(key, out earlier))
-                            {
-                                seen[key] = earlier = new List<int>();
-                            }
-                            earlier.Add(i);
-                        }
-                    }
-                }
-                long end = output.Position;
-                output.Position = flagAt;
-                output.WriteByte(flags);
-                output.Position = end;
+                output.WriteByte(0xFF);
+                output.Write(data, i, Math.Min(8, data.Length - i));
             }
             return output.ToArray();
-        }
-
-        private static int Key(byte[] data, int i)
-        {
-            return data[i] | data[i + 1] << 8 | data[i + 2] << 16;
         }
     }
 }

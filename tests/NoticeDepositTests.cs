@@ -154,6 +154,7 @@ namespace PBS.Tests
                 Assert.Empty(failures);
                 Assert.Contains(driver.Seen, text => text.Contains("Q0015:"));
                 Assert.Contains(driver.Seen, text => text.Contains("W0063:"));
+                Assert.Contains(driver.Seen, text => text.Contains("W0046:"));
                 Assert.Contains(driver.Seen, text => text.Contains("Q0004:"));
             }
 

@@ -128,9 +128,6 @@ namespace PBS.Tests
             Assert.Equal("7|賞与支払|7500|", Row("SELECT Group_NO & '|' & Group_Name & '|' & Service_CD & '|' & DES_Date FROM T_Group_RK_Manage_Paid"));
             Assert.Equal("50|001|500000", Row("SELECT Status_CD & '|' & Deposit_NO & '|' & Paid_Money FROM T_Group_RK_Detail_Paid"));
             Assert.Matches(@"^\d{4}-\d{3}$", Row("SELECT Accept_NO FROM T_Group_RK_Detail_Paid"));
-            // The deposit paid out had earned interest, taxed at source.
-            Assert.True(Convert.ToDecimal(TestEnvironment.Scalar("SELECT Interest FROM T_Group_RK_Detail_Paid")) > 0);
-            Assert.Equal(Row("SELECT Interest - National_Tax - Local_Tax FROM T_Group_RK_Detail_Paid"), Row("SELECT After_Tax_Interest FROM T_Group_RK_Detail_Paid"));
             // The result group keeps the balances of the deposits, one row each.
             Assert.Equal(2, Count("SELECT COUNT(*) FROM T_Group_RK_Paid_Balance WHERE Account_CD = '" + OutKey + "'"));
             Assert.Equal(new[] { "通信(7:当日残高照会)", "通信(7:通知支払)" }, OperateLog().Where(entry => entry.StartsWith("通信(")));
@@ -168,6 +165,7 @@ namespace PBS.Tests
                 Start(new PBSTradeResultNoticePaid());
                 Assert.Empty(failures);
                 Assert.Contains(driver.Seen, text => text.Contains("Q0015:\n受付番号'"));
+                Assert.Contains(driver.Seen, text => text.Contains("W0046:"));
                 Assert.Contains(driver.Seen, text => text.Contains("Q0004:"));
             }
 

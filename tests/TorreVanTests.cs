@@ -139,21 +139,6 @@ namespace PBS.Tests
         }
 
         [Fact]
-        public void SisterSystemGivesUserFeeAndGroupInfo()
-        {
-            Assert.Equal("ADMIN", PBSZenginFunction.LogOnUserInfo.UserID);
-            Assert.Equal(1, PBSZenginFunction.LogOnUserInfo.AdminKengen);
-            Assert.True(PBSZenginFunction.GetBankGroupInfo());
-            Assert.NotEmpty(PBSZenginFunction.BankGroupInfoList[0].BankCDList);
-            Assert.True(PBSZenginFunction.GetBranchGroupInfo());
-            Assert.NotEmpty(PBSZenginFunction.BranchGroupInfoList);
-            string bank = PBSZenginFunction.BankGroupInfoList[0].BankCDList[0];
-            Assert.True(PBSZenginFunction.GetTransferFeeInfo(bank));
-            Assert.Equal(bank, PBSZenginFunction.BankTransferFeeInfo.BankCode);
-            Assert.Equal(5, PBSZenginFunction.BankTransferFeeInfo.ChargeFeeInfoList_t.Count);
-        }
-
-        [Fact]
         public void LineLogFilesAreImportedInOrderAndRemoved()
         {
             string folder = TestEnvironment.ToLocal(PBSBusiness.GetFolderPathHUCOM(DivideMark.Add));

@@ -30,6 +30,9 @@ namespace PBS.Tests
         /// <summary>Set while a press of the communication screen's buttons is on its way.</summary>
         private bool pressing;
 
+        /// <summary>Set for the rights-holder password screen to be closed once instead of answered.</summary>
+        private bool closePasswordScreen;
+
         /// <summary>The account pairs the pair picker adds, in order, each time it opens.</summary>
         private readonly List<string[]> pairs = new List<string[]>();
 
@@ -139,7 +142,7 @@ namespace PBS.Tests
         public void ResultGroupIsOpenedItsTransferCancelledAndTheGroupDeleted()
         {
             SendOneTransfer();
-            List<string> listed = null, before = null, after = null;
+            List<string> listed = null, before = null, passwordClosed = null, after = null;
             int groupsLeft = -1;
             using (DialogDriver driver = Driver()
                 .On("TradeResultTransferGroupForm", Script(f =>
@@ -154,6 +157,10 @@ namespace PBS.Tests
                 .On("TradeResultTransferForm", Script(f =>
                 {
                     before = Rows(Grid(f), "Out_Account_CD", "Finalized_Status", "Transfer_Money");
+                    // Closing the rights-holder password screen sends nothing.
+                    closePasswordScreen = true;
+                    Click(f, "BUTTON_NAME_RESERVE_CANCEL");
+                    passwordClosed = Rows(Grid(f), "Out_Account_CD", "Finalized_Status", "Transfer_Money");
                     Click(f, "BUTTON_NAME_RESERVE_CANCEL");
                     after = Rows(Grid(f), "Out_Account_CD", "Finalized_Status", "Transfer_Money");
                     Click(f, "BUTTON_NAME_PREVIOUS");
@@ -162,11 +169,13 @@ namespace PBS.Tests
                 Start(new PBSTradeResultTransfer());
                 Assert.Empty(failures);
                 Assert.Contains(driver.Seen, text => text.Contains("Q0015:"));
+                Assert.Contains(driver.Seen, text => text.Contains("W0046:"));
                 Assert.Contains(driver.Seen, text => text.Contains("Q0004:"));
             }
 
             Assert.Equal(new[] { "振込振替|当日基準|1|給与振込|1" }, listed);
             Assert.Equal(new[] { OutKey + "|受付|30,000" }, before);
+            Assert.Equal(before, passwordClosed);
             Assert.Equal(new[] { OutKey + "|取消|30,000" }, after);
             Assert.Equal(0, groupsLeft);
             Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_RK_Detail_Transfer"));
@@ -472,6 +481,12 @@ namespace PBS.Tests
                 }))
                 .On("PBSRightsHolderPasswordForm", Script(f =>
                 {
+                    if (closePasswordScreen)
+                    {
+                        closePasswordScreen = false;
+                        DialogDriver.Press(f, "キャンセル");
+                        return;
+                    }
                     Type(f, "passwordTextBox", "kenri99");
                     DialogDriver.Press(f, "ＯＫ");
                     Type(f, "passwordTextBox", "kenri01");

@@ -242,6 +242,13 @@ namespace PBS_NoticeDeposit
             {
                 return;
             }
+            using (PBS_UIApplication.PBSRightsHolderPasswordForm passwordForm = new PBS_UIApplication.PBSRightsHolderPasswordForm())
+            {
+                if (passwordForm.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
+                {
+                    return;
+                }
+            }
 
             // 取消の対象は、結果グループのうち通信対象にした行
             using (TorreVan.PBSDatabase db = new TorreVan.PBSDatabase())

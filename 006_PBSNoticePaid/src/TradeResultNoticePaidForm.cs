@@ -246,6 +246,13 @@ namespace PBS_NoticePaid
             {
                 return;
             }
+            using (PBSRightsHolderPasswordForm passwordForm = new PBSRightsHolderPasswordForm())
+            {
+                if (passwordForm.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+            }
 
             // 取消の対象は、結果グループのうち通信対象にした行
             using (PBSDatabase pdb = new PBSDatabase())

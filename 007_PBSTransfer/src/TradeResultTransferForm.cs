@@ -309,6 +309,13 @@ namespace PBS_Transfer
          {
             return;
          }
+         using (PBSRightsHolderPasswordForm passwordForm = new PBSRightsHolderPasswordForm())
+         {
+            if (passwordForm.ShowDialog(this) != DialogResult.OK)
+            {
+               return;
+            }
+         }
          int detailNO = Convert.ToInt32(detail.Rows[0]["Detail_NO"]);
          int detailBranchNO = Convert.ToInt32(detail.Rows[0]["Detail_Branch_NO"]);
 

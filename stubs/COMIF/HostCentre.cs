@@ -112,6 +112,9 @@ namespace COMIF
             "3100", "3200", "3300", "3400", "3500", "3600", "3700", "3800", "3900",
             "4100", "4200", "4300", "4400", "4700", "5100", "5200", "5300",
         };
+        /// <summary>The statement services of deposits only (入金明細…) and of withdrawals only (出金明細…).</summary>
+        private static readonly string[] DepositStatementServices = { "2000", "2400", "2700", "3100", "3400", "3700", "4100", "5100" };
+        private static readonly string[] WithdrawalStatementServices = { "2100", "2500", "2800", "3200", "3500", "3800", "4200", "5200" };
 
         private string telNo1 = "", telNo2 = "";
         private readonly List<string[]> banks = new List<string[]>();      // code, name, kana
@@ -528,8 +531,9 @@ namespace COMIF
         /// <summary>
         /// Statement from the journal, up to today. DesDate "MMDD" gives the movements from that
         /// date on, "MMDDMMDD" a date range (blank halves are open); TradeNo "ffff" or "ffffTTTT"
-        /// a trade-number range. Cancelled movements come as ScreenDiv 2; a closing "残高" total
-        /// carries the balance at the end of the range.
+        /// a trade-number range. A deposits-only or withdrawals-only service leaves out the other
+        /// direction. Cancelled movements come as ScreenDiv 2; a closing "残高" total carries the
+        /// balance at the end of the range.
         /// </summary>
         private HostAnswer Statement(HostAccount a, ComExecuteData req)
         {
@@ -570,7 +574,8 @@ namespace COMIF
             foreach (HostEntry e in Journal(a))
             {
                 int no = int.Parse(e.TradeNo, Inv);
-                if (string.CompareOrdinal(e.Date, from) < 0 || string.CompareOrdinal(e.Date, to) > 0 || no < noFrom || no > noTo)
+                if (string.CompareOrdinal(e.Date, from) < 0 || string.CompareOrdinal(e.Date, to) > 0 || no < noFrom || no > noTo
+                    || (e.Signed < 0 ? DepositStatementServices : WithdrawalStatementServices).Contains(S(req.ServiceCd1)))
                 {
                     continue;
                 }

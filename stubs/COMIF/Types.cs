@@ -75,7 +75,7 @@ namespace COMIF
         public string AcceptDivMessage { get; set; } = "";
         public string TransferFinalizedDate { get; set; } = "";
         public string ComTime { get; set; } = "";
-        /// <summary>Result code (gaps/comms.md §A.10); "99" until answered.</summary>
+        /// <summary>Result code of the exchange ("00" accepted, "06" a wrong PIN); "99" until answered.</summary>
         public string ComResultCd { get; set; } = "";
         public string ComResultMessage { get; set; } = "";
         public string ContactName { get; set; } = "";

@@ -1,5 +1,5 @@
 // Stand-in for the Access engine (ACE 12.0 / Jet 4.0 OLE DB provider): the Access SQL dialect,
-// stored values and ACE's result types, translated to and from SQLite (see stubs/README).
+// stored values and ACE's result types, translated to and from SQLite (see README.md, "Stand-ins").
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;

@@ -1,5 +1,5 @@
 // Stand-in for the Access engine (ACE 12.0 / Jet 4.0 OLE DB provider) behind System.Data.OleDb:
-// command, parameters and data adapter, handing Access SQL on to SQLite (see stubs/README).
+// command, parameters and data adapter, handing Access SQL on to SQLite (see README.md, "Stand-ins").
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -1,5 +1,5 @@
 // Stand-in for the Access engine (ACE 12.0 / Jet 4.0 OLE DB provider) behind System.Data.OleDb:
-// connection, transaction and exception, over a SQLite file through Mono.Data.Sqlite (see stubs/README).
+// connection, transaction and exception, over a SQLite file through Mono.Data.Sqlite (see README.md, "Stand-ins").
 using System.Data.Common;
 using System.IO;
 using Mono.Data.Sqlite;
