@@ -21,7 +21,7 @@ namespace PBS_UIApplication
         {
             this.sourceGroupNO = groupNO;
             this.Text = "グループ複写";
-            this.GuideText = string.Format("グループ {0} {1} を複写します。新しいグループの名前を入力してください。", groupNO, groupName);
+            this.GuideText = string.Format("グループ {0} {1} を複写します。\n新しいグループの名前を入力してください。", groupNO, groupName);
             this.GroupNO = this.GetNewGroupNO();
             this.GroupName = groupName;
             if (groupNO == "")
