@@ -40,6 +40,9 @@ namespace PBS.Tests
         /// <summary>The received pages of every result screen shown, in order.</summary>
         private readonly List<string> pages = new List<string>();
 
+        /// <summary>Received pages whose row on screen is too low for their last line to be drawn.</summary>
+        private readonly List<string> cutPages = new List<string>();
+
         /// <summary>The state texts of the communication screen when it showed an error.</summary>
         private readonly List<string> lineErrors = new List<string>();
 
@@ -501,8 +504,13 @@ namespace PBS.Tests
                 return;
             }
             answered.Add(form);
-            DataTable received = (DataTable)DialogDriver.Find<DataGridView>(form, "pbsDataGridView").DataSource;
+            DataGridView grid = DialogDriver.Find<DataGridView>(form, "pbsDataGridView");
+            DataTable received = (DataTable)grid.DataSource;
             pages.AddRange(received.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["COM_Data"])));
+            // Mono draws only the lines that fit whole, about 5 px inside the row (as measured).
+            cutPages.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["COM_Data"])
+                .Where(c => c.OwningRow.Height < TextRenderer.MeasureText(Convert.ToString(c.FormattedValue), c.InheritedStyle.Font).Height + 5)
+                .Select(c => Convert.ToString(c.FormattedValue)));
             Script(AnswerPanel)(form);
         }
 
@@ -552,6 +560,7 @@ namespace PBS.Tests
                 new EachCOM().Start(owner);
             }
             Assert.Empty(failures);
+            Assert.Empty(cutPages);
         }
 
         /// <summary>Types an account into the trade account screen (branch-number mode) and connects.</summary>

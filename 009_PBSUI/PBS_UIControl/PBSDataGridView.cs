@@ -491,6 +491,8 @@ namespace PBS_UIControl
                     }
                     DataGridViewCellStyle style = cell.InheritedStyle;
                     int width = cell.OwningColumn.Width - style.Padding.Horizontal - ROW_TEXT_MARGIN;
+                    // A drawn line can take more than Font.Height (IPAPGothic 12pt: 17 against 16), so a line is measured.
+                    int lineHeight = TextRenderer.MeasureText(" ", style.Font).Height;
                     int lines = 0;
                     foreach (string line in Convert.ToString(cell.FormattedValue).Split('\n'))
                     {
@@ -498,7 +500,7 @@ namespace PBS_UIControl
                         int lineWidth = TextRenderer.MeasureText(line.TrimEnd('\r'), style.Font).Width;
                         lines += style.WrapMode == DataGridViewTriState.True && width > 0 ? Math.Max(1, (lineWidth + width - 1) / width) : 1;
                     }
-                    height = Math.Max(height, lines * style.Font.Height + style.Padding.Vertical + ROW_TEXT_MARGIN);
+                    height = Math.Max(height, lines * lineHeight + style.Padding.Vertical + ROW_TEXT_MARGIN);
                 }
                 if (row.Height < height)
                 {
