@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using PBS_ApplicationIF;
 using TorreVan;
+using Xunit;
 
 namespace PBS.Tests
 {
@@ -66,6 +67,84 @@ namespace PBS.Tests
                 };
                 start.Start();
             };
+        }
+
+        /// <summary>The answers every test needs: the account pair picker (that pair), the rights-holder password (a wrong one first), the line and the message boxes.</summary>
+        private protected DialogDriver Driver(string outKey, string inKey)
+        {
+            return new DialogDriver()
+                .On("PBSAccountPairSelectForm", Script(f =>
+                {
+                    Pick(DialogDriver.Find<DataGridView>(f, "outDataGridView"), outKey);
+                    Pick(DialogDriver.Find<DataGridView>(f, "inDataGridView"), inKey);
+                    DialogDriver.Press(f, "追加");
+                    DialogDriver.Press(f, "閉じる");
+                }))
+                .On("PBSRightsHolderPasswordForm", Script(f =>
+                {
+                    Type(f, "passwordTextBox", "kenri99");
+                    DialogDriver.Press(f, "ＯＫ");
+                    Type(f, "passwordTextBox", "kenri01");
+                    DialogDriver.Press(f, "ＯＫ");
+                }))
+                .Watch("COMInterfaceForm", f =>
+                {
+                    DialogDriver.PressWhenReady(f, "confirmButton");
+                    DialogDriver.PressWhenReady(f, "ResultConfirmOKButton");
+                })
+                .On("MessageBoxForm", Script(box => DialogDriver.Press(box, DialogDriver.AllControls(box).Any(c => c.Text == "Yes") ? "Yes" : "OK")));
+        }
+
+        /// <summary>
+        /// The group screen of <paramref name="groupForm"/>: a group is created, given an account pair
+        /// (tables T_Group_Manage_ and T_Group_Detail_ + <paramref name="table"/>), renamed and copied,
+        /// then both groups are selected and deleted; checks the buttons, the list, the tables and the log.
+        /// </summary>
+        private protected void GroupsAreCreatedRenamedCopiedAndDeleted(DialogDriver answers, IPBSApplication application, string groupForm, string table,
+            int outAccount, int inAccount, string name, string renamed, string copied)
+        {
+            string withoutGroups = null, withTwoSelected = null;
+            List<string> listed = null;
+            int left = -1;
+            using (DialogDriver driver = answers
+                .On("PBSGroupControlRegistForm", Script(f => Name(f, name)))
+                .On("PBSGroupControlModifyForm", Script(f => Name(f, renamed)))
+                .On("PBSGroupControlCopyForm", Script(f => Name(f, copied)))
+                .On(groupForm, Script(f =>
+                {
+                    withoutGroups = EnabledButtons(f);
+                    Click(f, "BUTTON_NAME_NEW");
+                    // The group's account pair (adding pairs is the settings screen's job).
+                    TestEnvironment.Scalar("INSERT INTO T_Group_Detail_" + table + " (Group_NO, Out_Account_ID, In_Account_ID) VALUES ('1', ?, ?)", outAccount, inAccount);
+                    Click(f, "BUTTON_NAME_EDIT");
+                    Click(f, "BUTTON_NAME_COPY");
+                    DataGridView grid = DialogDriver.Find<DataGridView>(f, "groupDataGridView");
+                    listed = Rows(grid, "Group_NO", "Group_Name", "Account_Count");
+                    foreach (DataGridViewRow row in grid.Rows)
+                    {
+                        row.Selected = true;
+                    }
+                    withTwoSelected = EnabledButtons(f);
+                    Click(f, "BUTTON_NAME_DELETE");
+                    left = grid.Rows.Count;
+                    Click(f, "BUTTON_NAME_MENU");
+                })))
+            {
+                Start(application);
+                Assert.Empty(failures);
+                Assert.Contains(driver.Seen, text => text.Contains("Q0005:\nこれら2個のグループを削除してよろしいですか？"));
+            }
+
+            Assert.Equal("NEW,MENU", withoutGroups);
+            Assert.Equal(new[] { "1|" + renamed + "|1", "2|" + copied + "|1" }, listed);
+            // Several groups selected: no new group and no copy, which read one group.
+            Assert.Equal("EDIT,DELETE,COM_SETTING,MENU", withTwoSelected);
+            Assert.Equal(0, left);
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Manage_" + table));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Detail_" + table));
+            List<string> log = OperateLog();
+            Assert.Equal(new[] { "グループ新規(1:" + name + ")", "グループ変更(1:" + renamed + ")", "グループ複写(1→2:" + copied + ")" }, log.Take(3));
+            Assert.Equal(new[] { "グループ削除(1:" + renamed + ")", "グループ削除(2:" + copied + ")" }, log.Skip(3).OrderBy(x => x));
         }
 
         /// <summary>Clicks the toolbar button of that name, which must be enabled.</summary>

@@ -41,48 +41,7 @@ namespace PBS.Tests
         [Fact]
         public void GroupsAreCreatedRenamedCopiedWithTheirAccountsAndDeleted()
         {
-            string withoutGroups = null, withTwoSelected = null;
-            List<string> listed = null;
-            int left = -1;
-            using (DialogDriver driver = Driver()
-                .On("PBSGroupControlRegistForm", Script(f => Name(f, "給与口座")))
-                .On("PBSGroupControlModifyForm", Script(f => Name(f, "給与口座（本社）")))
-                .On("PBSGroupControlCopyForm", Script(f => Name(f, "賞与口座")))
-                .On("NoticeDepositGroupForm", Script(f =>
-                {
-                    withoutGroups = EnabledButtons(f);
-                    Click(f, "BUTTON_NAME_NEW");
-                    // The group's account pair (adding pairs is the settings screen's job).
-                    TestEnvironment.Scalar("INSERT INTO T_Group_Detail_Deposit (Group_NO, Out_Account_ID, In_Account_ID) VALUES ('1', ?, ?)", outAccount, inAccount);
-                    Click(f, "BUTTON_NAME_EDIT");
-                    Click(f, "BUTTON_NAME_COPY");
-                    DataGridView grid = DialogDriver.Find<DataGridView>(f, "groupDataGridView");
-                    listed = Rows(grid, "Group_NO", "Group_Name", "Account_Count");
-                    foreach (DataGridViewRow row in grid.Rows)
-                    {
-                        row.Selected = true;
-                    }
-                    withTwoSelected = EnabledButtons(f);
-                    Click(f, "BUTTON_NAME_DELETE");
-                    left = grid.Rows.Count;
-                    Click(f, "BUTTON_NAME_MENU");
-                })))
-            {
-                Start(new PBSNoticeDeposit());
-                Assert.Empty(failures);
-                Assert.Contains(driver.Seen, text => text.Contains("Q0005:\nこれら2個のグループを削除してよろしいですか？"));
-            }
-
-            Assert.Equal("NEW,MENU", withoutGroups);
-            Assert.Equal(new[] { "1|給与口座（本社）|1", "2|賞与口座|1" }, listed);
-            // Several groups selected: no new group and no copy, which read one group.
-            Assert.Equal("EDIT,DELETE,COM_SETTING,MENU", withTwoSelected);
-            Assert.Equal(0, left);
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Manage_Deposit"));
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Detail_Deposit"));
-            List<string> log = OperateLog();
-            Assert.Equal(new[] { "グループ新規(1:給与口座)", "グループ変更(1:給与口座（本社）)", "グループ複写(1→2:賞与口座)" }, log.Take(3));
-            Assert.Equal(new[] { "グループ削除(1:給与口座（本社）)", "グループ削除(2:賞与口座)" }, log.Skip(3).OrderBy(x => x));
+            GroupsAreCreatedRenamedCopiedAndDeleted(Driver(OutKey, InKey), new PBSNoticeDeposit(), "NoticeDepositGroupForm", "Deposit", outAccount, inAccount, "給与口座", "給与口座（本社）", "賞与口座");
         }
 
         [Fact]
@@ -92,7 +51,7 @@ namespace PBS.Tests
             // An earlier send's result group, so this send's result group number is not 1 (the inquiry division).
             TestEnvironment.Scalar("INSERT INTO T_Group_RK_Manage_Deposit (Group_NO, Group_Name, Service_CD, DES_Date, Result_Memo, Update_Datetime) VALUES ('3', '前回', '1100', '', '前回', ?)", DateTime.Now.AddDays(-1));
             List<string> pairs = null, balances = null, states = null;
-            using (Driver().On("NoticeDepositGroupForm", Script(f =>
+            using (Driver(OutKey, InKey).On("NoticeDepositGroupForm", Script(f =>
             {
                 Click(f, "BUTTON_NAME_COM_SETTING");
                 Click(f, "BUTTON_NAME_MENU");
@@ -131,7 +90,7 @@ namespace PBS.Tests
             SendOneDeposit(null);
             List<string> before = null, after = null;
             int groupsLeft = -1;
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("TradeResultNoticeDepositGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_RESULT");
@@ -197,7 +156,7 @@ namespace PBS.Tests
             TestEnvironment.Scalar("UPDATE M_Account SET COM_Type = '1' WHERE Account_ID = ?", outAccount);
             List<string> rows = null;
             int filtered = -1, unfiltered = -1;
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("NoticeDepositAccountCopyForm", Script(f =>
                 {
                     Type(f, "copyCountTextBox", "200");
@@ -252,7 +211,7 @@ namespace PBS.Tests
             SendOneDeposit(null);
             string file = Path.Combine(Path.GetTempPath(), "NoticeDepositTests.csv");
             File.Delete(file);
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("PBSPrintDialogForm", Script(f =>
                 {
                     DialogDriver.Press(f, "印刷プレビュー");
@@ -292,37 +251,11 @@ namespace PBS.Tests
 
         // ------------------------------------------------------------------ helpers
 
-        /// <summary>The answers every test needs: the account pair picker, the rights-holder password (a wrong one first), the line and the message boxes.</summary>
-        private DialogDriver Driver()
-        {
-            return new DialogDriver()
-                .On("PBSAccountPairSelectForm", Script(f =>
-                {
-                    Pick(DialogDriver.Find<DataGridView>(f, "outDataGridView"), OutKey);
-                    Pick(DialogDriver.Find<DataGridView>(f, "inDataGridView"), InKey);
-                    DialogDriver.Press(f, "追加");
-                    DialogDriver.Press(f, "閉じる");
-                }))
-                .On("PBSRightsHolderPasswordForm", Script(f =>
-                {
-                    Type(f, "passwordTextBox", "kenri99");
-                    DialogDriver.Press(f, "ＯＫ");
-                    Type(f, "passwordTextBox", "kenri01");
-                    DialogDriver.Press(f, "ＯＫ");
-                }))
-                .Watch("COMInterfaceForm", f =>
-                {
-                    DialogDriver.PressWhenReady(f, "confirmButton");
-                    DialogDriver.PressWhenReady(f, "ResultConfirmOKButton");
-                })
-                .On("MessageBoxForm", Script(box => DialogDriver.Press(box, DialogDriver.AllControls(box).Any(c => c.Text == "Yes") ? "Yes" : "OK")));
-        }
-
         /// <summary>Group 7 with one account pair sent as a notice deposit of 150,000 yen in 2 units (the designated date chosen by <paramref name="chooseDate"/>, if any).</summary>
         private List<string> SendOneDeposit(Action<Form> chooseDate)
         {
             CreateGroup();
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("NoticeDepositGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_COM_SETTING");

@@ -37,47 +37,7 @@ namespace PBS.Tests
         [Fact]
         public void GroupsAreCreatedRenamedCopiedWithTheirAccountsAndDeleted()
         {
-            string withoutGroups = null, withTwoSelected = null;
-            List<string> listed = null;
-            int left = -1;
-            using (DialogDriver driver = Driver()
-                .On("PBSGroupControlRegistForm", Script(f => Name(f, "賞与支払")))
-                .On("PBSGroupControlModifyForm", Script(f => Name(f, "賞与支払（本社）")))
-                .On("PBSGroupControlCopyForm", Script(f => Name(f, "決算支払")))
-                .On("NoticePaidGroupForm", Script(f =>
-                {
-                    withoutGroups = EnabledButtons(f);
-                    Click(f, "BUTTON_NAME_NEW");
-                    // The group's account pair (adding pairs is the settings screen's job).
-                    TestEnvironment.Scalar("INSERT INTO T_Group_Detail_Paid (Group_NO, Out_Account_ID, In_Account_ID) VALUES ('1', ?, ?)", outAccount, inAccount);
-                    Click(f, "BUTTON_NAME_EDIT");
-                    Click(f, "BUTTON_NAME_COPY");
-                    DataGridView grid = DialogDriver.Find<DataGridView>(f, "groupDataGridView");
-                    listed = Rows(grid, "Group_NO", "Group_Name", "Account_Count");
-                    foreach (DataGridViewRow row in grid.Rows)
-                    {
-                        row.Selected = true;
-                    }
-                    withTwoSelected = EnabledButtons(f);
-                    Click(f, "BUTTON_NAME_DELETE");
-                    left = grid.Rows.Count;
-                    Click(f, "BUTTON_NAME_MENU");
-                })))
-            {
-                Start(new PBSNoticePaid());
-                Assert.Empty(failures);
-                Assert.Contains(driver.Seen, text => text.Contains("Q0005:\nこれら2個のグループを削除してよろしいですか？"));
-            }
-
-            Assert.Equal("NEW,MENU", withoutGroups);
-            Assert.Equal(new[] { "1|賞与支払（本社）|1", "2|決算支払|1" }, listed);
-            Assert.Equal("EDIT,DELETE,COM_SETTING,MENU", withTwoSelected);
-            Assert.Equal(0, left);
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Manage_Paid"));
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM T_Group_Detail_Paid"));
-            List<string> log = OperateLog();
-            Assert.Equal(new[] { "グループ新規(1:賞与支払)", "グループ変更(1:賞与支払（本社）)", "グループ複写(1→2:決算支払)" }, log.Take(3));
-            Assert.Equal(new[] { "グループ削除(1:賞与支払（本社）)", "グループ削除(2:決算支払)" }, log.Skip(3).OrderBy(x => x));
+            GroupsAreCreatedRenamedCopiedAndDeleted(Driver(OutKey, InKey), new PBSNoticePaid(), "NoticePaidGroupForm", "Paid", outAccount, inAccount, "賞与支払", "賞与支払（本社）", "決算支払");
         }
 
         [Fact]
@@ -86,7 +46,7 @@ namespace PBS.Tests
             CreateGroup();
             List<string> pairs = null, inquired = null, deposits = null, states = null;
             string afterInquiry = null, depositCount = null;
-            using (Driver()
+            using (Driver(OutKey, InKey)
                 .On("NoticePaidGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_COM_SETTING");
@@ -139,7 +99,7 @@ namespace PBS.Tests
             SendOnePayment(null).Dispose();
             List<string> before = null, after = null, deposits = null;
             int groupsLeft = -1;
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("BalanceResultListForm", Script(f =>
                 {
                     deposits = Rows(DialogDriver.Find<DataGridView>(f, "resultListDataGridView"), "Account_Branch_NO", "Paid_Balance");
@@ -184,7 +144,7 @@ namespace PBS.Tests
         public void AnInquiryAloneCannotBeCancelled()
         {
             CreateGroup();
-            using (Driver()
+            using (Driver(OutKey, InKey)
                 .On("NoticePaidGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_COM_SETTING");
@@ -200,7 +160,7 @@ namespace PBS.Tests
                 Start(new PBSNoticePaid());
                 Assert.Empty(failures);
             }
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("TradeResultNoticePaidGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_RESULT");
@@ -243,7 +203,7 @@ namespace PBS.Tests
             Assert.Equal("7800|" + tomorrow.ToString("MMdd"), Row("SELECT Service_CD & '|' & DES_Date FROM T_Group_RK_Manage_Paid"));
             // Accepted for a later day: a reservation, which can still be cancelled.
             Assert.Equal("60|指定日", Row("SELECT Status_CD & '|' & Finalized_Accept_DIV FROM T_Group_RK_Detail_Paid"));
-            using (Driver()
+            using (Driver(OutKey, InKey)
                 .On("TradeResultNoticePaidGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_RESULT");
@@ -268,7 +228,7 @@ namespace PBS.Tests
             List<string> rows = null;
             int afterDelete = -1, filtered = -1, unfiltered = -1;
             bool normalShowsBank = true, detailShowsBank = false;
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("NoticePaidAccountCopyForm", Script(f =>
                 {
                     Type(f, "copyCountTextBox", "200");
@@ -330,7 +290,7 @@ namespace PBS.Tests
             CreateGroup();
             List<string> amounts = null, targets = null;
             string withoutDeposit = null;
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("NoticePaidGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_COM_SETTING");
@@ -369,7 +329,7 @@ namespace PBS.Tests
             File.Delete(balanceFile);
             File.Delete(paidFile);
             CreateGroup();
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("PBSPrintDialogForm", Script(f =>
                 {
                     DialogDriver.Press(f, "印刷プレビュー");
@@ -402,7 +362,7 @@ namespace PBS.Tests
                 Assert.Contains(driver.Seen, text => text.StartsWith("印刷|") && text.Contains("通知支払 送信一覧") && text.Contains("明細 1 件"));
                 Assert.Contains(driver.Seen, text => text.StartsWith("印刷プレビュー|") && text.Contains("1 / 1 頁"));
             }
-            using (DialogDriver driver = Driver()
+            using (DialogDriver driver = Driver(OutKey, InKey)
                 .On("PBSPrintDialogForm", Script(f => DialogDriver.Press(f, "閉じる")))
                 .On("PBSFileOutputForm", Script(f =>
                 {
@@ -443,32 +403,6 @@ namespace PBS.Tests
 
         // ------------------------------------------------------------------ helpers
 
-        /// <summary>The answers every test needs: the account pair picker, the rights-holder password (a wrong one first), the line and the message boxes.</summary>
-        private DialogDriver Driver()
-        {
-            return new DialogDriver()
-                .On("PBSAccountPairSelectForm", Script(f =>
-                {
-                    Pick(DialogDriver.Find<DataGridView>(f, "outDataGridView"), OutKey);
-                    Pick(DialogDriver.Find<DataGridView>(f, "inDataGridView"), InKey);
-                    DialogDriver.Press(f, "追加");
-                    DialogDriver.Press(f, "閉じる");
-                }))
-                .On("PBSRightsHolderPasswordForm", Script(f =>
-                {
-                    Type(f, "passwordTextBox", "kenri99");
-                    DialogDriver.Press(f, "ＯＫ");
-                    Type(f, "passwordTextBox", "kenri01");
-                    DialogDriver.Press(f, "ＯＫ");
-                }))
-                .Watch("COMInterfaceForm", f =>
-                {
-                    DialogDriver.PressWhenReady(f, "confirmButton");
-                    DialogDriver.PressWhenReady(f, "ResultConfirmOKButton");
-                })
-                .On("MessageBoxForm", Script(box => DialogDriver.Press(box, DialogDriver.AllControls(box).Any(c => c.Text == "Yes") ? "Yes" : "OK")));
-        }
-
         /// <summary>On the settings screen: the notice payment service, deposit number and amount of the first row, all rows marked and sent.</summary>
         private static void Pay(Form settings, string depositNO, string money)
         {
@@ -484,7 +418,7 @@ namespace PBS.Tests
         private DialogDriver SendOnePayment(Action<Form> chooseDate)
         {
             CreateGroup();
-            DialogDriver driver = Driver()
+            DialogDriver driver = Driver(OutKey, InKey)
                 .On("NoticePaidGroupForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_COM_SETTING");
