@@ -132,8 +132,8 @@ namespace PBS_COMInterface.COMDataLists
             {
                 database.DBOpen(PBSBusiness.GetConnectionString());
 
-                // The cast requires the column to come back as a string.
-                fromTradeNO = (string)database.ExecuteScalar(sqlStatement);
+                // A missing row or a null column gives an empty string.
+                fromTradeNO = database.ExecuteScalar(sqlStatement) as string ?? "";
             }
 
             // The code is chosen by two tests: whether DesDate is set, and whether a start trade
