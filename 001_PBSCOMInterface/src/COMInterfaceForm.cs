@@ -1169,8 +1169,14 @@ namespace PBS_COMInterface
         /// <param name="disposing">マネージ リソースを破棄する場合は true。破棄しない場合は false</param>
         protected override void Dispose(bool disposing)
         {
-            // Only designer components are disposed here. The three timers are fields and are not
+            // Designer components and the three timers are disposed here. The timers are fields and are not
             // part of components.
+            if (disposing)
+            {
+                this.dateTimeUpdateTimer.Dispose();
+                this.blinkTimer.Dispose();
+                this.autoConfirmTimer.Dispose();
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
