@@ -35,8 +35,8 @@ namespace PBS_COMInterface
         private Queue<COMData> comDataQueue = new Queue<COMData>();
 
         /// <summary>
-        /// Filled by the link callbacks and emptied only by COMCommunicationEventThreadProc; there
-        /// is no lock, so both sides touch it unsynchronised.
+        /// Filled by the link callbacks and emptied only by COMCommunicationEventThreadProc; both
+        /// sides lock the queue itself while touching it.
         /// </summary>
         private Queue<COMCommunicationEvent> comCommunicationEventQueue = new Queue<COMCommunicationEvent>();
 
@@ -312,14 +312,31 @@ namespace PBS_COMInterface
         {
             while (true)
             {
-                if (comCommunicationEventQueue.Count > 0)
+                COMCommunicationEvent comCommunicationEvent = default(COMCommunicationEvent);
+                bool hasEvent = false;
+                lock (comCommunicationEventQueue)
                 {
-                    COMCommunicationEvent comCommunicationEvent = comCommunicationEventQueue.Dequeue();
+                    if (comCommunicationEventQueue.Count > 0)
+                    {
+                        comCommunicationEvent = comCommunicationEventQueue.Dequeue();
+                        hasEvent = true;
+                    }
+                }
+                if (hasEvent)
+                {
                     // DynamicInvoke needs Args to match the delegate's parameters in number and
                     // order, so each Enqueue below must build its argument list to match its Proc.
                     comCommunicationEvent.Method.DynamicInvoke(comCommunicationEvent.Args);
                 }
                 Thread.Sleep(1);
+            }
+        }
+
+        private void EnqueueCommunicationEvent(COMCommunicationEvent comCommunicationEvent)
+        {
+            lock (comCommunicationEventQueue)
+            {
+                comCommunicationEventQueue.Enqueue(comCommunicationEvent);
             }
         }
 
@@ -339,7 +356,7 @@ namespace PBS_COMInterface
         private void Communication_OnChangeLineCondition(string lineCondition, int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnChangeLineCondition start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new ChangeLineConditionEventHandler(Communication_OnChangeLineConditionProc),
                         lineCondition));
@@ -349,7 +366,7 @@ namespace PBS_COMInterface
         private void Communication_OnDisplayDeterrence(List<string> screenList, bool doTransferCheck, AutoTransferCheckData accountData, bool passwordError, string errorCode, string errorMessage ,int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnDisplayDeterrence start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new DeterrenceEventHandler(Communication_OnDisplayDeterrenceProc),
                         screenList, doTransferCheck, accountData, passwordError, errorCode, errorMessage));
@@ -359,7 +376,7 @@ namespace PBS_COMInterface
         private void Communication_OnAbortReply(int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnAbortReply start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new AbortedEventHandler(Communication_OnAbortReplayProc)));
             COMInterfaceLog.WriteDebugLog("Communication_OnAbortReply end");
@@ -368,7 +385,7 @@ namespace PBS_COMInterface
         private void Communication_OnFinish(int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnFinish start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new FinishedEventHandler(Communication_OnFinishProc)));
             COMInterfaceLog.WriteDebugLog("Communication_OnFinish end");
@@ -377,7 +394,7 @@ namespace PBS_COMInterface
         private void Communication_OnDisplayResult(List<string> screenList, ComExecuteData resultData, List<DetailRecordBase> detailData, List<BalanceData> balanceData, List<TransferInquiryData> transferInquiryData, int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnDisplayResult start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new COMCompleteEventHandler(Communication_OnDisplayResultProc),
                         resultData, detailData, balanceData, transferInquiryData, this.comData.TargetAccount));
@@ -387,7 +404,7 @@ namespace PBS_COMInterface
         private void Communication_OnDisplayResultConfirm(List<string> screenList, int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnDisplayDeterrenceProc start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new ResultConfirmEventHandler(Communication_OnDisplayResultConfirmProc),
                         screenList));
@@ -397,7 +414,7 @@ namespace PBS_COMInterface
         private void Communication_OnDisplayConfirm(List<string> screenList, int lineNo, int minLen, int maxLen)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnDisplayConfirm start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new ConfirmEventHandler(Communication_OnDisplayConfirmProc),
                         screenList, minLen, maxLen, comData));
@@ -407,7 +424,7 @@ namespace PBS_COMInterface
         private void Communication_OnConfirmReplyNG(int errorType, int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnConfirmReplyNG start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new ConfirmReplyNGEventHandler(Communication_OnConfirmReplyNGProc),
                         errorType));
@@ -417,7 +434,7 @@ namespace PBS_COMInterface
         private void Communication_OnChangeTelNO(string telNo1, string telNo2, int lineNo)
         {
             COMInterfaceLog.WriteDebugLog("Communication_OnChangeTelNO start");
-            comCommunicationEventQueue.Enqueue(
+            EnqueueCommunicationEvent(
                     new COMCommunicationEvent(
                         new ChangeTelNoQueEventHandler(Communication_OnChangeTelNOProc),
                         telNo1, telNo2));
