@@ -113,8 +113,8 @@ namespace PBS_COMInterface.ResultDataLists
 
 		protected override void UpdateResultTable()
 		{
-			// An empty list is not checked, so a successful result with zero balance records
-			// throws on index 0.
+			// A successful result with zero balance records stores no balance but still updates
+			// the result row.
 			if (this.comResultCD == "00")
 			{
 				if (this.balanceDetailData == null)
@@ -122,8 +122,11 @@ namespace PBS_COMInterface.ResultDataLists
 					return;
 				}					// BalanceData が返ってきていない場合は処理しない
 
-				this.SetBalance(this.balanceDetailData[0]);
-				this.UpdateBalanceDataTable(this.balanceDetailData[0]);
+				if (this.balanceDetailData.Count > 0)
+				{
+					this.SetBalance(this.balanceDetailData[0]);
+					this.UpdateBalanceDataTable(this.balanceDetailData[0]);
+				}
 				// 前年同月日残高情報はDBに格納しない。
 			}
 			StringBuilder sb = new StringBuilder();
