@@ -350,9 +350,9 @@ namespace PBS_EachCOM
             MethodInvoker _DelegateHandler = null;
             try
             {
-                // Runs until the thread is aborted by DelegateClose or DelegateShowError; there is
-                // no other way out of the loop.
-                while (true)
+                // Runs until the thread is aborted by DelegateClose or DelegateShowError, or until
+                // the form has been disposed.
+                while (!this.IsDisposed)
                 {
                     // DoEvents runs on the blink thread, which has no message loop of its own, so
                     // it does not pump the form's messages.
@@ -381,6 +381,10 @@ namespace PBS_EachCOM
             }
             catch (ThreadAbortException)
             {
+            }
+            catch (InvalidOperationException)
+            {
+                // 画面が破棄された後のInvokeは点滅を終了する
             }
             finally
             {
