@@ -650,10 +650,13 @@ namespace PBS_EachCOM
             try
             {
                 StringBuilder dest = new StringBuilder();
-                // Month and day are strings, and the 00 format is applied only to numbers. Callers
-                // must therefore pass two-digit values, because "1" and "5" produce "15", not
-                // "0105".
-                dest.AppendFormat("{0:00}{1:00}", month, day);
+                // Month and day are strings, and the 00 format is applied only to numbers, so each
+                // is padded to two digits with leading zeros and "1" and "5" produce "0105". With
+                // no date typed, both stay empty.
+                if (month.Length > 0 || day.Length > 0)
+                {
+                    dest.AppendFormat("{0}{1}", month.PadLeft(2, '0'), day.PadLeft(2, '0'));
+                }
 
                 return dest.ToString();
             }
