@@ -86,7 +86,8 @@ namespace PBS_EachCOM
                 // An empty end number means a single reception number is asked about, so the range
                 // check runs only when an end number was typed.
                 if (this.acceptNORightToTextBox.Text.Length > 0
-                    && this.acceptNORightToTextBox.Text.CompareTo(this.acceptNORightFromTextBox.Text) < 0)
+                    && (this.acceptNORightToTextBox.Text.Length < LEN_ACCEPT_NO_RIGHT_FROM
+                        || String.CompareOrdinal(this.acceptNORightToTextBox.Text, this.acceptNORightFromTextBox.Text) < 0))
                 {
                     EachCOMLog.LogObject.WriteLog(TorreVan.LogLevel.WARN, "W0057:\n受付番号が誤っています。");
                     PBSMessageBox.ShowWarning("W0057:\n受付番号が誤っています。");
