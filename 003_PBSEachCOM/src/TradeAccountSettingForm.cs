@@ -224,8 +224,8 @@ namespace PBS_EachCOM
 
         /// <summary>
         /// Connection object kept across 通信 clicks so a second run can reuse the open line. It is
-        /// created lazily in comButton_Click and released and set back to null only in
-        /// menuButton_Click.
+        /// created lazily in comButton_Click and released and set back to null in
+        /// menuButton_Click or Dispose.
         /// </summary>
         private EachCOMConnection eachCOMConnection;
 
@@ -1058,6 +1058,7 @@ namespace PBS_EachCOM
             }
             finally
             {
+                this.Enabled = true;
                 this.Cursor = Cursors.Default;          //カーソルを元に戻す
                 EachCOMLog.LogObject.WriteLog(LogLevel.Debug, "End: " + method);
             }
@@ -1105,11 +1106,17 @@ namespace PBS_EachCOM
         /// <param name="disposing">マネージリソースを破棄する場合は true、破棄しない場合は false を指定します。</param>
         protected override void Dispose(bool disposing)
         {
-            // Only designer components are disposed here. eachCOMConnection is released in
-            // menuButton_Click, not here.
+            // Designer components are disposed here, along with eachCOMConnection if
+            // menuButton_Click has not already released it.
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (eachCOMConnection != null))
+            {
+                eachCOMConnection.FinishEachCOMObject();
+                eachCOMConnection.Dispose();
+                eachCOMConnection = null;
             }
             base.Dispose(disposing);
         }
