@@ -34,7 +34,7 @@ namespace TorreVan
             byte[] byteKey = Encoding.UTF8.GetBytes(key);
 
             // Create shared secret length
-            tdes.Key = ResizeBytesArray(byteKey, tdes.Key.Length);
+            tdes.Key = ResizeBytesArray(byteKey, byteKey.Length <= 8 ? 16 : tdes.Key.Length);
             tdes.IV = ResizeBytesArray(byteKey, tdes.IV.Length);
 
             // Encrypt
@@ -68,7 +68,7 @@ namespace TorreVan
             byte[] byteKey = Encoding.UTF8.GetBytes(key);
 
             // Create shared secret length
-            tdes.Key = ResizeBytesArray(byteKey, tdes.Key.Length);
+            tdes.Key = ResizeBytesArray(byteKey, byteKey.Length <= 8 ? 16 : tdes.Key.Length);
             tdes.IV = ResizeBytesArray(byteKey, tdes.IV.Length);
 
             byte[] byteData = Convert.FromBase64String(data);
