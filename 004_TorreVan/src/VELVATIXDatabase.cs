@@ -434,13 +434,14 @@ namespace TorreVan
                 {
                     param.Value = DBNull.Value;
                 }
-                // dateTime型の場合はAccess用にString化
+                // dateTime型の場合はAccess用に秒単位へ切り捨て
                 else if(param.Value is DateTime)
                 {
-                    // DateTime values are sent as text wrapped in # delimiters. For example, 2 pm
-                    // on 5 March 2020 becomes "#2020/03/05 14:00:00#". Values that are not
+                    // DateTime values are sent as DateTime truncated to whole seconds. For example,
+                    // 2 pm on 5 March 2020 stays 2020/03/05 14:00:00. Values that are not
                     // DateTime, such as strings, pass through unchanged.
-                    param.Value = ((DateTime)param.Value).ToString("#yyyy/MM/dd HH:mm:ss#");
+                    DateTime d = (DateTime)param.Value;
+                    param.Value = new DateTime(d.Year, d.Month, d.Day, d.Hour, d.Minute, d.Second, d.Kind);
                 }
             }
             // その他の型について、null or 空白の場合は、対応したDBNull(空白(NULL))を渡して初期化
