@@ -149,9 +149,9 @@ namespace PBS_NoticePaid
 
                     // 操作ログのグループ名取得
                     DataTable dt = (DataTable)this.groupDataGridView.DataSource;
-                    // Group_NO is concatenated into the filter without quotes, which assumes a
-                    // numeric value that still appears in the grid's bound table.
-                    DataRow[] rows = dt.Select("Group_NO = " + groupNO);
+                    // Group_NO is quoted as text in the filter, which assumes a value that still
+                    // appears in the grid's bound table.
+                    DataRow[] rows = dt.Select("Group_NO = '" + groupNO.Replace("'", "''") + "'");
                     string groupName = rows[0]["Group_Name"].ToString();
 
                     // ログ書込み
