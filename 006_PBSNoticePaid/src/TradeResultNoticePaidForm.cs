@@ -358,6 +358,10 @@ namespace PBS_NoticePaid
                 {
                     // 印刷ボタン
                     case "BUTTON_NAME_PRINT":
+                        if (this.detailDataGridView.CurrentRow == null)
+                        {
+                            break;
+                        }
                         // 帳票メインデータ
                         PBSReportDataPool mainData = new PBSReportDataPool()
                         {
