@@ -101,8 +101,16 @@ namespace PBS.Tests
         public void AccountPairIsAddedInquiredAndSentAsATransfer()
         {
             CreateGroup();
+            string file = Path.Combine(Path.GetTempPath(), "TransferTests-balance.csv");
+            File.Delete(file);
             List<string> added = null, inquired = null, sent = null;
             using (Driver()
+                .On("PBSFileOutputForm", Script(f =>
+                {
+                    DialogDriver.Find<RadioButton>(f, "balanceRadioButton").Checked = true;
+                    Type(f, "fileNameTextBox", file);
+                    DialogDriver.Press(f, "出力");
+                }))
                 .On("TransferGroupManageForm", Script(f =>
                 {
                     Click(f, "BUTTON_NAME_THEDATE");
@@ -118,6 +126,7 @@ namespace PBS.Tests
                     inquired = Rows(grid, "Finalized_Status", "Balance");
                     Transfer(f, 0, "30000");
                     sent = Rows(grid, "Finalized_Status", "Finalized_Accept_DIV", "Transfer_Money", "Transfer_Fee");
+                    Click(f, "BUTTON_NAME_OUTPUT_FILE");
                     Click(f, "BUTTON_NAME_PREVIOUS");
                 })))
             {
@@ -135,6 +144,11 @@ namespace PBS.Tests
             Assert.Matches(@"^\d{4}-\d{3}$", Row("SELECT Accept_NO FROM T_Group_RK_Detail_Transfer"));
             // The result group keeps the paying account's balance of today's inquiry.
             Assert.Equal(balance, TestEnvironment.Scalar("SELECT Balance FROM T_Group_RK_Transfer_Balance WHERE Account_CD = ?", OutKey));
+            // The result group's balance export writes that balance too.
+            string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("shift-jis"));
+            Assert.Equal(2, lines.Length);
+            Assert.Contains("\"" + OutKey + "\"", lines[1]);
+            Assert.Contains("," + balance.ToString("0") + ",", lines[1]);
             Assert.Equal(new[] { "通信(1:当日残高照会)", "通信(1:振込振替(日付指定なし))" }, OperateLog().Where(entry => entry.StartsWith("通信(")));
         }
 

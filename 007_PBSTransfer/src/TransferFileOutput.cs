@@ -134,7 +134,7 @@ namespace PBS_Transfer
                     memSql.Append("    ON (T_Group_RK_Detail_Transfer.Result_Group_NO = T_Group_RK_Transfer_Balance.Result_Group_NO");
                     memSql.Append("        AND T_Group_RK_Detail_Transfer.Out_Account_CD = T_Group_RK_Transfer_Balance.Account_CD)");
                     memSql.Append(" WHERE T_Group_RK_Detail_Transfer.Result_Group_NO = ?");
-                    memSql.Append(" AND T_Group_RK_Transfer_Balance.Balance <> null");
+                    memSql.Append(" AND T_Group_RK_Transfer_Balance.Balance IS NOT NULL");
                     // Grouping by every selected column collapses identical rows produced by the
                     // join, so an account appearing in several transfer details of the group is
                     // written once.
