@@ -588,6 +588,7 @@ namespace PBS_EachCOM
             }
             finally
             {
+                this.Enabled = true;
                 this.Cursor = Cursors.Default;
                 EachCOMLog.LogObject.WriteLog(LogLevel.TRACE, "End: " + functionName);
             }
