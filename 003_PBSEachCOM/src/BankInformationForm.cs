@@ -403,6 +403,7 @@ namespace PBS_EachCOM
             }
             finally
             {
+                this.Enabled = true;
                 this.Cursor = Cursors.Default;
 
                 // 終了ログ出力
