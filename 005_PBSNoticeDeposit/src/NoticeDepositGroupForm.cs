@@ -166,8 +166,8 @@ namespace PBS_NoticeDeposit
                     DataTable table = (DataTable)this.groupDataGridView.DataSource;
                     // The group name is read from the grid's DataTable rather than the database,
                     // so the grid has to hold the group until the log line is written. The group
-                    // number is placed in the filter without quotes.
-                    DataRow[] rows = table.Select("Group_NO = " + groupNO);
+                    // number is quoted as text in the filter.
+                    DataRow[] rows = table.Select("Group_NO = '" + groupNO.Replace("'", "''") + "'");
                     // rows[0] requires the filter to match at least one row; an empty result
                     // throws before the log line.
                     string groupName = rows[0]["Group_Name"].ToString();
