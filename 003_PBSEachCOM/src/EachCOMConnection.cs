@@ -702,9 +702,9 @@ namespace PBS_EachCOM
                 {
                     if (ProcessResult != EachCOMConnection.ProcessResultType.None)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -753,9 +753,9 @@ namespace PBS_EachCOM
                 {
                     if (ProcessResult != EachCOMConnection.ProcessResultType.None)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -786,9 +786,9 @@ namespace PBS_EachCOM
                 {
                     if (ProcessResult != EachCOMConnection.ProcessResultType.None)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -856,9 +856,9 @@ namespace PBS_EachCOM
                 {
                     if (ProcessResult != EachCOMConnection.ProcessResultType.None)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("業務実行結果プロパティが未処理以外になった:{0}", ProcessResult);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -1022,12 +1022,12 @@ namespace PBS_EachCOM
                 }
                 EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, "(共通関数)通信ログファイルの取り込みを実行した");
 
-                StringBuilder No_1 = new StringBuilder();
-                No_1.AppendFormat("個別通信結果: ServiceCd={0}, ComResultCd={1}, COMType={2}",
+                StringBuilder logMessage = new StringBuilder();
+                logMessage.AppendFormat("個別通信結果: ServiceCd={0}, ComResultCd={1}, COMType={2}",
                                  eachCOMResultData.COMExecData.ServiceCd1,
                                  eachCOMResultData.COMExecData.ComResultCd,
                                  this.EachCOMAccountData.COMType);
-                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
 
                 bool result = true;
 
@@ -1207,9 +1207,9 @@ namespace PBS_EachCOM
                     if (eachResultFormObject.ReturnMode != EachCOMConnection.ReturnModeType.None)
                     {
                         ReturnMode = eachResultFormObject.ReturnMode;
-                        No_1 = new StringBuilder();
-                        No_1.AppendFormat("終了方法プロパティが未処理以外になった:{0}", ReturnMode);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        logMessage = new StringBuilder();
+                        logMessage.AppendFormat("終了方法プロパティが未処理以外になった:{0}", ReturnMode);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -1290,9 +1290,9 @@ namespace PBS_EachCOM
                     if (eachResultFormObject.ReturnMode != EachCOMConnection.ReturnModeType.None)
                     {
                         ReturnMode = eachResultFormObject.ReturnMode;
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("終了方法プロパティが未処理以外になった:{0}", ReturnMode);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("終了方法プロパティが未処理以外になった:{0}", ReturnMode);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -1349,11 +1349,11 @@ namespace PBS_EachCOM
                 eachResultFormObject.ApprovalPasswordLen = eachCOMConfirmData.ApprovalPasswordLen;
                 eachResultFormObject.ApprovalPasswordMinLen = eachCOMConfirmData.ApprovalPasswordMinLen;
 
-                StringBuilder No_1 = new StringBuilder();
-                No_1.AppendFormat("意思確認画面表示: 承認暗証番号最大桁数={0}, 承認暗証番号最小桁数={1}",
+                StringBuilder logMessage = new StringBuilder();
+                logMessage.AppendFormat("意思確認画面表示: 承認暗証番号最大桁数={0}, 承認暗証番号最小桁数={1}",
                                  eachCOMConfirmData.ApprovalPasswordLen,
                                  eachCOMConfirmData.ApprovalPasswordMinLen);
-                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
 
                 // The approval PIN field is asked for only when none was given in advance and the
                 // server requires at least one digit. A PIN given in advance is prefilled instead.
@@ -1414,9 +1414,9 @@ namespace PBS_EachCOM
                 {
                     if (eachResultFormObject.AnserYesNo != 0)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("意思確認結果プロパティが未処理以外になった:{0}", eachResultFormObject.AnserYesNo);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("意思確認結果プロパティが未処理以外になった:{0}", eachResultFormObject.AnserYesNo);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -1561,9 +1561,9 @@ namespace PBS_EachCOM
                 {
                     if (eachResultFormObject.AnserOkCancel != 0)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("抑止確認結果プロパティが未処理以外になった:{0}", eachResultFormObject.AnserOkCancel);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("抑止確認結果プロパティが未処理以外になった:{0}", eachResultFormObject.AnserOkCancel);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -1615,9 +1615,9 @@ namespace PBS_EachCOM
                         string writeString = eachCOMDeterrenceData.AccountData.OperateLogString + ":" + ServiceName;
                         PBSBusiness.WriteDeleteOperateLog("個別通信", writeString);
 
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("(共通関数)操作ログ出力削除を実行した{0}\t\t{1}", Environment.NewLine, writeString);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("(共通関数)操作ログ出力削除を実行した{0}\t\t{1}", Environment.NewLine, writeString);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
 
                         CreateCommunicatingForm();
                         communicatingFormObject.ShowForm((PBSBaseForm)OwnerForm, true);
@@ -1681,9 +1681,9 @@ namespace PBS_EachCOM
                     //  OKボタンのイベントが0の場合は
                     if (eachResultFormObject.AutoInquiryOk != 0)
                     {
-                        StringBuilder No_1 = new StringBuilder();
-                        No_1.AppendFormat("自動振込振替照会確認結果プロパティが未処理以外になった:{0}", eachResultFormObject.AutoInquiryOk);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        StringBuilder logMessage = new StringBuilder();
+                        logMessage.AppendFormat("自動振込振替照会確認結果プロパティが未処理以外になった:{0}", eachResultFormObject.AutoInquiryOk);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                         break;
                     }
                     DoEventsSleep();
@@ -2022,9 +2022,9 @@ namespace PBS_EachCOM
                 database.ExecuteSql(sql);
 
                 // T_Each_Detail_Balance 追加
-                StringBuilder No_1 = new StringBuilder();
-                No_1.AppendFormat("残高データ件数={0}", resultData.BalanceData.Count);
-                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                StringBuilder logMessage = new StringBuilder();
+                logMessage.AppendFormat("残高データ件数={0}", resultData.BalanceData.Count);
+                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
                 foreach (BalanceData data in resultData.BalanceData)
                 {
                     // The parameter count must equal the number of columns named. It starts at 11
@@ -2152,9 +2152,9 @@ namespace PBS_EachCOM
                 database.ExecuteSql(sql);
 
                 // T_Each_Detail_Transfer_Inquiry 追加
-                StringBuilder No_1 = new StringBuilder();
-                No_1.AppendFormat("振込振替照会データ件数={0}", resultData.TransferInquiryData.Count);
-                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                StringBuilder logMessage = new StringBuilder();
+                logMessage.AppendFormat("振込振替照会データ件数={0}", resultData.TransferInquiryData.Count);
+                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
 
                 foreach (TransferInquiryData data in resultData.TransferInquiryData)
                 {
@@ -2245,9 +2245,9 @@ namespace PBS_EachCOM
                 database.ExecuteSql(sql);
 
                 // T_Each_Detail_Trade_Inquiry 追加
-                StringBuilder No_1 = new StringBuilder();
-                No_1.AppendFormat("入出金明細データ件数={0}", resultData.DetailData.Count);
-                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                StringBuilder logMessage = new StringBuilder();
+                logMessage.AppendFormat("入出金明細データ件数={0}", resultData.DetailData.Count);
+                EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
 
                 foreach (DetailRecordBase data in resultData.DetailData)
                 {
@@ -2666,7 +2666,7 @@ namespace PBS_EachCOM
             int rowLimit = 100;
             try
             {
-                StringBuilder No_1;
+                StringBuilder logMessage;
                 PBSSQLStatement sql = new PBSSQLStatement();
                 DataTable dataTable;
 
@@ -2685,9 +2685,9 @@ namespace PBS_EachCOM
                     {
                         int deleteRow = dataTable.Rows.Count - rowLimit;
 
-                        No_1 = new StringBuilder();
-                        No_1.AppendFormat("管理テーブル[{0}]から{1}件分のレコードを削除する", manageTableName, deleteRow);
-                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, No_1.ToString());
+                        logMessage = new StringBuilder();
+                        logMessage.AppendFormat("管理テーブル[{0}]から{1}件分のレコードを削除する", manageTableName, deleteRow);
+                        EachCOMLog.LogObject.WriteLog(LogLevel.DEBUG, logMessage.ToString());
 
                         for (int i = 0; i < deleteRow; i++)
                         {
