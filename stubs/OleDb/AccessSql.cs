@@ -249,7 +249,7 @@ namespace System.Data.OleDb
 
         /// <summary>
         /// パラメータの値を SQLite に渡す値にする。Yes/No → 1/0; dates (DateTime, or text such
-        /// as "#yyyy/MM/dd HH:mm:ss#" for DbType.DateTime) → StoredDateFormat; whole numbers →
+        /// as "yyyy/MM/dd HH:mm:ss" for DbType.DateTime) → StoredDateFormat; whole numbers →
         /// Int64; other Currency → double. Text stays text.
         /// </summary>
         internal static object ToStored(OleDbParameter parameter)
@@ -260,7 +260,7 @@ namespace System.Data.OleDb
             if (value is DateTime) { return ((DateTime)value).ToString(StoredDateFormat, CultureInfo.InvariantCulture); }
             if (parameter.DbType == DbType.DateTime && value is string)
             {
-                string text = ((string)value).Trim().Trim('#');
+                string text = ((string)value).Trim();
                 DateTime date;
                 if (DateTime.TryParseExact(text, "yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
                     || DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
