@@ -87,10 +87,14 @@ namespace PBS.Tests
             backup.Ini = "[Default]\r\nVersion=3.10\r\nAutoMode=YES\r\n[HU]\r\nTerminalver=32120199\r\nLineHU=YES\r\nMainDialNo1=03,123,4567890\r\nCommPort=2\r\nCommSpeed=9600\r\nHUPbx=YES\r\nHUPbxNo=9,\r\n[SPC]\r\nLineSPC=NO\r\nSPCPbx=NO\r\nSPCPbxNo=8\r\n";
             string asb = backup.WriteTo(backupFolder);
 
-            using (DialogDriver driver = new DialogDriver().On(IsMessageBox, box => DialogDriver.Press(box, "OK")))
+            using (DialogDriver driver = new DialogDriver()
+                .On(IsMessageBox, box => DialogDriver.Press(box, "OK"))
+                .On(form => form.GetType().Name != "DBMoveForm", form => form.Close()))
             using (Form wizard = Wizard())
             {
-                RunWizard(wizard, asb);
+                RunWizard(wizard, asb, true);
+
+                Assert.Contains(driver.Seen, text => text.StartsWith("ファイルを開く|"));
 
                 // Rows the checks leave out (A004 in a balance group, bank 0813's fees) are named.
                 Assert.Contains(driver.Seen, text => text.Contains("W0087:"));
@@ -225,7 +229,7 @@ namespace PBS.Tests
         /// Shows the wizard, goes "次へ" through the guidance pages, puts the backup's path where
         /// the file dialog puts the picked file, and goes "次へ" once more, which runs the job.
         /// </summary>
-        private static void RunWizard(Form wizard, string asb)
+        private static void RunWizard(Form wizard, string asb, bool browseFirst = false)
         {
             wizard.Show();
             Application.DoEvents();
@@ -233,6 +237,12 @@ namespace PBS.Tests
             next.PerformClick();
             next.PerformClick();
             Assert.True(DialogDriver.Find<Button>(wizard, "fileSelectButton").Visible);
+            if (browseFirst)
+            {
+                // A file name typed without its folder: 参照 opens the file dialog, which is cancelled.
+                DialogDriver.Find<TextBox>(wizard, "fileSelectTextBox").Text = Path.GetFileName(asb);
+                DialogDriver.Find<Button>(wizard, "fileSelectButton").PerformClick();
+            }
             DialogDriver.Find<TextBox>(wizard, "fileSelectTextBox").Text = asb;
             next.PerformClick();
             Application.DoEvents();

@@ -394,7 +394,11 @@ namespace PBS_DBMove
                 using (OpenFileDialog sfDlg = new OpenFileDialog())
                 {
                     // 指定ファイルまたは既定の場所があるか確認する
-                    if (fileSelectTextBox.Text != "")
+                    // A typed path counts only when it names a folder: a bare file name, a drive
+                    // root or a path with invalid characters falls through to the default folders.
+                    if (fileSelectTextBox.Text != ""
+                        && fileSelectTextBox.Text.IndexOfAny(System.IO.Path.GetInvalidPathChars()) < 0
+                        && !string.IsNullOrEmpty(System.IO.Path.GetDirectoryName(fileSelectTextBox.Text)))
                     {
                         // 指定ファイル
                         DirectoryInfo filedir = new DirectoryInfo(System.IO.Path.GetDirectoryName(fileSelectTextBox.Text));

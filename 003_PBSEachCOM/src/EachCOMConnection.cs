@@ -742,11 +742,11 @@ namespace PBS_EachCOM
                 CreateCommunicatingForm();
                 communicatingFormObject.ShowForm((PBSBaseForm)owner, true);
 
-                // 通信部 前件業務切り離し
-                communicationObject.Finish();
-
                 // 業務実行結果にNoneを設定する
                 ProcessResult = EachCOMConnection.ProcessResultType.None;
+
+                // 通信部 前件業務切り離し
+                communicationObject.Finish();
 
                 // 業務実行結果が終了になるまで待つ
                 for (; ; )

@@ -120,10 +120,11 @@ namespace PBS_COMInterface.COMDataLists
             StringBuilder commandText = new StringBuilder();
             PBSSQLStatement sqlStatement = new PBSSQLStatement();
 
-            // The query takes the From_Trade_NO of the lowest Account_ID row. That one value
-            // decides the service code for the whole batch.
+            // The query takes the From_Trade_NO of the lowest Account_ID row of the group. That one
+            // value decides the service code for the whole batch.
             commandText.Append("select TOP 1 From_Trade_NO");
             commandText.Append(" from T_COM_Result_IO ");
+            commandText.Append(" where Account_ID in (select Account_ID from T_Group_Detail_IO where Group_NO = ?) ");
             sqlStatement.SqlParameterList.Add(new PBSSQLParameter(SQLDbType.VarChar, target.GroupNO));
             commandText.Append(" order by Account_ID ");
             sqlStatement.Sql = commandText.ToString();
